@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Class for the loading screen
+public class LoadingScreenScript : ScreenClassScript {
+
+}
