@@ -16,7 +16,7 @@ public enum PlayerSound
     DeathRattle,
     DeathRattleLaser,
     DamageLaserSpark,
-
+    DamageMine,
 }
 
 public enum EnemySound
@@ -297,7 +297,8 @@ public class AudioManagerScript : MonoBehaviour {
 
     public void ChangeMusicVolume()
     {
-        ChangeVolumeMusic(musicVolume);
+        if (ChangeVolumeMusic != null)
+            ChangeVolumeMusic(musicVolume);
         SavePlayerPrefs();
     }
 
@@ -307,8 +308,10 @@ public class AudioManagerScript : MonoBehaviour {
     /// </summary>
     public void ChangeSoundsVolume()
     {
-        ChangeVolumePlayer(soundsVolume);
-        ChangeVolumeEnemies(soundsVolume);
+        if (ChangeVolumePlayer != null)
+            ChangeVolumePlayer(soundsVolume);
+        if (ChangeVolumeEnemies != null)
+            ChangeVolumeEnemies(soundsVolume);
         SavePlayerPrefs();
     }
 

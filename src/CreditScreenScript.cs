@@ -41,11 +41,11 @@ public class CreditScreenScript : ScreenClassScript
         // in game. Back returns to whichever one applies.
         if (Application.loadedLevelName == "Start")
         {
-            NavigationManagerScript.Instance.ChangeCurrentViewState(ScreenClassScript.currentView.MainView);
+            NavigationManagerScript.Instance.ChangeCurrentViewState(currentView.MainView);
         }
         else
         {
-            NavigationManagerScript.Instance.ChangeCurrentViewState(ScreenClassScript.currentView.PauseView);
+            NavigationManagerScript.Instance.ChangeCurrentViewState(currentView.PauseView);
         }
     }
 
@@ -97,18 +97,18 @@ public class CreditScreenScript : ScreenClassScript
         }
         // The back text reuses the phrase from settings rather than a credits phrase.
         backLabel.text = LocalizationManager.Instance.settings.back.GetPhrase();
-        andersHTitle.text = LocalizationManager.Instance.credits.andersModel.GetPhrase();
-        hakanTitle.text = LocalizationManager.Instance.credits.hakan.GetPhrase();
-        bastianTitle.text = LocalizationManager.Instance.credits.bastian.GetPhrase();
-        peterTitle.text = LocalizationManager.Instance.credits.peter.GetPhrase();
+        andersHTitle.text = LocalizationManager.Instance.credits.jalrivoModel.GetPhrase();
+        hakanTitle.text = LocalizationManager.Instance.credits.dradalin.GetPhrase();
+        bastianTitle.text = LocalizationManager.Instance.credits.pelsalix.GetPhrase();
+        peterTitle.text = LocalizationManager.Instance.credits.melsatix.GetPhrase();
         joelTitle.text = LocalizationManager.Instance.credits.producer.GetPhrase();
-        josefTitle.text = LocalizationManager.Instance.credits.josef.GetPhrase();
+        josefTitle.text = LocalizationManager.Instance.credits.seltaza.GetPhrase();
         retroTitle1.text = LocalizationManager.Instance.credits.retroFamily1.GetPhrase();
         retroTitle2.text = LocalizationManager.Instance.credits.retroFamily2.GetPhrase();
         retroTitle3.text = LocalizationManager.Instance.credits.retroFamily3.GetPhrase();
-        jakobTitle.text = LocalizationManager.Instance.credits.jakob.GetPhrase();
+        jakobTitle.text = LocalizationManager.Instance.credits.pelvalor.GetPhrase();
 
-        andersWTitle.text = LocalizationManager.Instance.credits.anders.GetPhrase();
+        andersWTitle.text = LocalizationManager.Instance.credits.jalrivo.GetPhrase();
         joakimTitle.text = LocalizationManager.Instance.credits.additionalArt.GetPhrase();
         fridaTitle.text = LocalizationManager.Instance.credits.assModBuilder.GetPhrase();
         gergelyTitle.text = LocalizationManager.Instance.credits.addDOP.GetPhrase();

@@ -3,6 +3,16 @@ using System.Collections.Generic;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
+public enum ForceSide
+{
+    Left,
+    Center,
+    Right,
+    None,
+    Type5TopCenter,
+    Type5BottomCenter
+}
+
 /// <summary>
 /// Base enemy. It waits inactive in the pool until the handler activates it, then flies from
 /// startPos toward endPos. On game over, level end or the finale it withdraws to a side edge.

@@ -10,6 +10,6 @@ public class HighScoreScreenScript : ScreenClassScript
     /// </summary>
     public void BackButtonPressed()
     {
-        NavigationManagerScript.Instance.ChangeCurrentViewState(ScreenClassScript.currentView.MainView);
+        NavigationManagerScript.Instance.ChangeCurrentViewState(currentView.MainView);
     }
 }

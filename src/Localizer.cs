@@ -1,6 +1,12 @@
 using System;
 using UnityEngine;
 
+public enum Language
+{
+    English,
+    French
+}
+
 /// <summary>
 /// One translated text. DefaultText is only the starting value shown in the inspector.
 /// </summary>

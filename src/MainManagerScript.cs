@@ -1,6 +1,26 @@
 using System;
 using UnityEngine;
 
+public enum Scene
+{
+    Start,
+    Level1Dag,
+    Level2Natt,
+    Upgrade,
+    ScoreEnd
+}
+
+public enum gameState
+{
+    Intro,
+    StartGame,
+    GameTime,
+    LevelCompleted,
+    ChangeLevel,
+    Slutspel,
+    GameOver
+}
+
 /// <summary>
 /// Singleton game controller. Awake overwrites the static instance, so the last-awakened copy wins.
 /// </summary>

@@ -1,5 +1,21 @@
 using UnityEngine;
 
+public enum currentView
+{
+    None,
+    MainView,
+    LoadigView,
+    ControlsView,
+    SettingView,
+    UpgradeView,
+    IntroView,
+    ScoreView,
+    PauseView,
+    CreditsView,
+    HighScoreView,
+    ResultView
+}
+
 public class NavigationManagerScript : MonoBehaviour
 {
 	//SINGLETON INSTANCE

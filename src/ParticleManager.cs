@@ -1,6 +1,17 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+public enum ParticleType
+{
+    SmallExplosion,
+    LargeExplosion,
+    Smoke,
+    Pow,
+    Spark,
+    ScrapType2,
+    ScrapType6
+}
+
 /// <summary>
 /// Keeps pooled effect objects parked under this transform and hands them out on request. An object
 /// taken out is removed from its list and counts as in use until it is handed back through a Return

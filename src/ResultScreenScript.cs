@@ -95,7 +95,7 @@ public class ResultScreenScript : ScreenClassScript
 
     private void ShowMainScreen()
     {
-        animateOUT(ScreenClassScript.AnimateScreenSide.Bottom);
+        animateOUT(AnimateScreenSide.Bottom);
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class ResultScreenScript : ScreenClassScript
 
     private void ImOut()
     {
-        NavigationManagerScript.Instance.ChangeCurrentViewState(ScreenClassScript.currentView.ScoreView);
+        NavigationManagerScript.Instance.ChangeCurrentViewState(currentView.ScoreView);
     }
 
     private void Update()

@@ -90,7 +90,7 @@ public class ScoreScreenScipt : ScreenClassScript
     public void ContinueButtonTapped()
     {
         // Requests the loading view first, then resets all game state.
-        NavigationManagerScript.Instance.ChangeCurrentViewState(ScreenClassScript.currentView.LoadigView);
+        NavigationManagerScript.Instance.ChangeCurrentViewState(currentView.LoadigView);
         //when pressing continue, reset all variables
         MainManagerScript.Instance.ResetAllVariables();
     }

@@ -1,5 +1,13 @@
 using UnityEngine;
 
+public enum AnimateScreenSide
+{
+    Bottom,
+    Left,
+    Right,
+    Top
+}
+
 /// <summary>
 /// Base for sliding menu screens. Update drives the cycle InActive, AnimatingIN, Active,
 /// AnimatingOUT, InActive by lerping local position and the dim overlay's alpha.

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+// Owner: start issue. The managers, the navigation wiring, the intro, main menu and loading screens.
+public static partial class ManagerPrefab
+{
+    static void Managers(GameObject root)
+    {
+    }
+
+    static void Navigation(GameObject root, GameObject holder, NavigationManagerScript nav)
+    {
+    }
+
+    static ScreenClassScript Intro(GameObject holder, NavigationManagerScript nav)
+    {
+        return Screen<IntroScreenScript>(holder, "IntroScreen", AnimateScreenSide.Right);
+    }
+
+    static ScreenClassScript MainMenu(GameObject holder, NavigationManagerScript nav)
+    {
+        return Screen<MainMenuScreenScript>(holder, "MainMenuScreen", AnimateScreenSide.Right);
+    }
+
+    static ScreenClassScript Loading(GameObject holder, NavigationManagerScript nav)
+    {
+        return Screen<LoadingScreenScript>(holder, "LoadingScreen", AnimateScreenSide.Right);
+    }
+}

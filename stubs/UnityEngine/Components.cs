@@ -1,0 +1,244 @@
+// Stand-in for Unity's built-in components and assets: audio, rendering, lights, particles,
+// animators, movies (no output device: each keeps the state set on it; missing art and sound are
+// blank placeholders with a name), and trigger-only physics.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        /// <summary>Length in seconds; 0 for a blank placeholder that plays until stopped.</summary>
+        public float length;
+        public AudioClip() { }
+        public AudioClip(string name, float length = 0f) { this.name = name; this.length = length; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public int priority = 128;
+        public float time;
+        bool playing;
+        static readonly List<AudioSource> sounding = new List<AudioSource>();
+
+        public bool isPlaying { get { return playing; } }
+        public void Play() { playing = clip != null; time = 0f; if (playing && !sounding.Contains(this)) sounding.Add(this); }
+        public void Pause() { playing = false; }
+        public void Stop() { playing = false; time = 0f; }
+
+        internal static void Advance(float dt)
+        {
+            foreach (AudioSource s in sounding.ToArray())
+            {
+                if (s.destroyed || !s.playing) { sounding.Remove(s); continue; }
+                s.time += dt * Math.Abs(s.pitch);
+                if (s.clip != null && s.clip.length > 0f && s.time >= s.clip.length)
+                {
+                    if (s.loop) s.time -= s.clip.length;
+                    else { s.playing = false; s.time = 0f; }
+                }
+            }
+        }
+    }
+
+    public class Texture : Object
+    {
+        public Texture() { }
+        public Texture(string name) { this.name = name; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(string name) : base(name) { }
+    }
+
+    public class MovieTexture : Texture
+    {
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Pause() { isPlaying = false; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class Material : Object
+    {
+        public Texture mainTexture;
+        public Color color = Color.white;
+        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+
+        public Material() { }
+        public Material(string name) { this.name = name; }
+        public void SetColor(string property, Color value) { properties[property] = value; }
+        public void SetFloat(string property, float value) { properties[property] = value; }
+        public float GetFloat(string property) { object v; return properties.TryGetValue(property, out v) ? (float)v : 0f; }
+        public Color GetColor(string property) { object v; return properties.TryGetValue(property, out v) ? (Color)v : Color.white; }
+    }
+
+    public class Renderer : Component
+    {
+        public Material material = new Material();
+        public bool enabled = true;
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Light : Behaviour
+    {
+        public float intensity = 1f;
+        public Color color = Color.white;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool enableEmission = true;
+        public Color startColor = Color.white;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop(bool withChildren) { isPlaying = false; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class Animator : Behaviour
+    {
+        public float speed = 1f;
+        public string state = "";
+        public void Play(string stateName) { state = stateName; }
+    }
+
+    public class GUIStyleState { public Color textColor; }
+    public class GUIStyle { public GUIStyleState normal = new GUIStyleState(); }
+
+    public class Rigidbody : Component
+    {
+        public bool isKinematic;
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger = true;
+
+        public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
+        internal virtual Bounds WorldBounds() { return new Bounds(); }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+
+        internal override Bounds WorldBounds()
+        {
+            Vector3 s = transform.lossyScale;
+            Vector3 half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) * 0.5f;
+            return new Bounds(transform.TransformPoint(center), half, -1f);
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+
+        internal override Bounds WorldBounds()
+        {
+            Vector3 s = transform.lossyScale;
+            float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+            return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r), r);
+        }
+    }
+
+    /// <summary>A collider's world shape: a box (radius below 0) or a sphere.</summary>
+    internal struct Bounds
+    {
+        public Vector3 middle, half;
+        public float radius;
+        public Bounds(Vector3 middle, Vector3 half, float radius) { this.middle = middle; this.half = half; this.radius = radius; }
+
+        public bool Overlaps(Bounds o)
+        {
+            if (radius >= 0f && o.radius >= 0f) return Vector3.Distance(middle, o.middle) <= radius + o.radius;
+            if (radius < 0f && o.radius < 0f)
+                return Math.Abs(middle.x - o.middle.x) <= half.x + o.half.x && Math.Abs(middle.y - o.middle.y) <= half.y + o.half.y
+                    && Math.Abs(middle.z - o.middle.z) <= half.z + o.half.z;
+            Bounds box = radius < 0f ? this : o, ball = radius < 0f ? o : this;
+            Vector3 d = ball.middle - box.middle;
+            Vector3 nearest = new Vector3(Mathf.Clamp(d.x, -box.half.x, box.half.x), Mathf.Clamp(d.y, -box.half.y, box.half.y), Mathf.Clamp(d.z, -box.half.z, box.half.z));
+            return Vector3.Distance(d, nearest) <= ball.radius;
+        }
+    }
+
+    /// <summary>Trigger events only: overlaps of enabled colliders of active objects, a pair
+    /// counting when at least one side has a Rigidbody.</summary>
+    internal static class Physics
+    {
+        static readonly Dictionary<long, Collider[]> pairs = new Dictionary<long, Collider[]>();
+        static readonly Dictionary<Collider, int> ids = new Dictionary<Collider, int>();
+        static int nextId;
+
+        static int Id(Collider c)
+        {
+            int id;
+            if (!ids.TryGetValue(c, out id)) { id = ++nextId; ids[c] = id; }
+            return id;
+        }
+
+        internal static void Step(HashSet<long> touching)
+        {
+            List<Collider> all = new List<Collider>();
+            List<Bounds> shapes = new List<Bounds>();
+            List<Rigidbody> bodies = new List<Rigidbody>();
+            foreach (Component c in Engine.Live)
+            {
+                Collider col = c as Collider;
+                if (col == null || col.destroyed || !col.enabled || !col.gameObject.activeInHierarchy) continue;
+                all.Add(col);
+                shapes.Add(col.WorldBounds());
+                bodies.Add(col.attachedRigidbody);
+            }
+            HashSet<long> now = new HashSet<long>();
+            List<Collider[]> entered = new List<Collider[]>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    if (bodies[i] == null && bodies[j] == null) continue;
+                    if (bodies[i] != null && (object)bodies[i] == bodies[j]) continue;
+                    if (!shapes[i].Overlaps(shapes[j])) continue;
+                    int a = Id(all[i]), b = Id(all[j]);
+                    long key = a < b ? ((long)a << 32) | (uint)b : ((long)b << 32) | (uint)a;
+                    now.Add(key);
+                    if (!touching.Contains(key)) { pairs[key] = new[] { all[i], all[j] }; entered.Add(pairs[key]); }
+                }
+            List<Collider[]> exited = new List<Collider[]>();
+            foreach (long key in touching)
+                if (!now.Contains(key)) { Collider[] p; if (pairs.TryGetValue(key, out p)) exited.Add(p); pairs.Remove(key); }
+            touching.Clear();
+            touching.UnionWith(now);
+            foreach (Collider[] p in entered) Send(p, "OnTriggerEnter");
+            foreach (Collider[] p in exited) Send(p, "OnTriggerExit");
+            foreach (Collider c in new List<Collider>(ids.Keys)) if (c.destroyed) ids.Remove(c);
+        }
+
+        static void Send(Collider[] p, string message)
+        {
+            Deliver(p[0], p[1], message);
+            Deliver(p[1], p[0], message);
+        }
+
+        // To the collider's object and, when the body sits on a parent, to the body's object too.
+        static void Deliver(Collider self, Collider other, string message)
+        {
+            if (self.destroyed || other.destroyed) return;
+            if (message == "OnTriggerEnter" && (!self.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy)) return;
+            Engine.SendTrigger(self.gameObject, message, other);
+            Rigidbody body = self.attachedRigidbody;
+            if (body != null && body.gameObject != self.gameObject) Engine.SendTrigger(body.gameObject, message, other);
+        }
+    }
+}
