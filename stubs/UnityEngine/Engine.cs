@@ -65,8 +65,8 @@ namespace UnityEngine
 
         internal static void Created(GameObject go)
         {
-            if (building != null) { building.Add(go); return; }
             if (cloning) return;
+            if (building != null) { building.Add(go); return; }
             go.inScene = true;
             objects.Add(go);
         }
@@ -265,9 +265,19 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + "\n" + e.InnerException.StackTrace);
+                LogException(e.InnerException);
             }
             return true;
+        }
+
+        // The exception and the project's frames of its stack, as Unity's console shows them.
+        internal static void LogException(Exception e)
+        {
+            List<string> lines = new List<string>();
+            lines.Add(e.GetType().Name + ": " + e.Message);
+            foreach (string frame in (e.StackTrace ?? "").Split('\n'))
+                if (!frame.Contains(" System.") && !frame.Contains(" UnityEngine.Engine.") && !frame.Contains("InvokeStub_")) lines.Add(frame.TrimEnd());
+            Debug.LogError(string.Join("\n", lines));
         }
 
         internal static void SendMessage(GameObject go, string name, object arg, bool hasArg)
@@ -393,7 +403,7 @@ namespace UnityEngine
                 try { more = top.MoveNext(); }
                 catch (Exception e)
                 {
-                    Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+                    LogException(e);
                     more = false;
                 }
                 if (!more) { co.steps.Pop(); continue; }
