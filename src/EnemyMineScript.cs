@@ -94,7 +94,7 @@ public class EnemyMineScript : MonoBehaviour
 		
 		// These prefixes also start with "Player", so they must be tested before the lethal check
 		// below.
-		if(coll.gameObject.name.StartsWith("PlayerMissle"))
+		if(coll.gameObject.name.StartsWith("PlayerMissile"))
 		{
 			TakeDamage(50);
 			return;

@@ -5,6 +5,24 @@ public static partial class ManagerPrefab
 {
     static ScreenClassScript Pause(GameObject holder, NavigationManagerScript nav)
     {
-        return Screen<PauseScreenScript>(holder, "PauseScreen", AnimateScreenSide.Top);
+        PauseScreenScript pause = Screen<PauseScreenScript>(holder, "PauseScreen", AnimateScreenSide.Top);
+        GameObject view = pause.myView.gameObject;
+        string[] names = { "PauseContinue", "PauseControls", "PauseSettings", "PauseExitToMenu", "PauseQuit" };
+        string[] texts = { "CONTINUE", "CONTROLS", "SETTINGS", "EXIT TO MENU", "QUIT GAME" };
+        string[] methods = { "ContinueButtonPressed", "ControlsButtonPressed", "SettingsButtonPressed",
+            "ExitToMenuButtonPressed", "ExitApplicationButtonPressed" };
+        UIButton[] buttons = new UIButton[names.Length];
+        UILabel[] labels = new UILabel[names.Length];
+        for (int i = 0; i < names.Length; i++)
+        {
+            buttons[i] = Build.Button(view, names[i], pause, methods[i], 0f, 120f - i * 60f);
+            labels[i] = Build.Label(buttons[i].gameObject, names[i] + "Label", texts[i]);
+        }
+        Build.Set(pause, "myButtons", buttons);
+        Build.Set(pause, "myButtonLabels", labels);
+        Build.Set(pause, "selector", Build.Sprite(view, "PauseSelector", "selector").transform);
+        Build.Set(pause, "timeLit", 0.4f);
+        Build.Set(pause, "timeUnlit", 0.2f);
+        return pause;
     }
 }

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class AudioTests
+{
+    [Fact]
+    public void GetPhraseReturnsTheLanguagesTextOrEmptyWithAnError()
+    {
+        MultiLingualPhrase phrase = Build.Set(new MultiLingualPhrase(), "translations",
+            new[] { new MultiLingualString { language = Language.English, text = "START" } });
+        List<string> log = new List<string>();
+        Action<string> output = Debug.Output;
+        Debug.Output = log.Add;
+        try
+        {
+            Assert.Equal("START", phrase.GetPhrase(Language.English));
+            Assert.Equal("", phrase.GetPhrase(Language.French));
+        }
+        finally { Debug.Output = output; }
+        Assert.Equal(new[] { "Error: You have not implemented the text for French" }, log);
+    }
+}
