@@ -47,7 +47,13 @@ public static class Host
         }
     }
 
-    static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
+    static KeyCode Key(string name)
+    {
+        KeyCode key;
+        if (Enum.TryParse(name, true, out key)) return key;
+        Console.WriteLine("unknown key " + name);
+        return KeyCode.None;
+    }
 
     /// <summary>A mouse click on the active object NAME, as NGUI's camera sends it.</summary>
     public static void Click(string name)

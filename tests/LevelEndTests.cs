@@ -18,13 +18,13 @@ public class LevelEndTests
         ScoreManagerScript.Instance.enemiesSpawned = spawned;
         ScoreManagerScript.Instance.TargetPractice = targetPractice;
         MainManagerScript.Instance.LevelCompleted();
-        Game.Wait(5f);
+        Game.Wait(5.5f);
     }
 
     [Fact]
     public void Scratch()
     {
         Upgrade(1000, 45, 50, 200);
-        foreach (string l in Game.Screen()) System.Console.WriteLine("U " + l);
+        System.IO.File.WriteAllLines("/tmp/run-upgrade/out.txt", Game.Screen());
     }
 }

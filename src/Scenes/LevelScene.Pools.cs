@@ -4,20 +4,22 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>The pooled things of the level: the player's bullets and missiles, the effects and
-/// the cash drops. Pools wait at their manager's origin, out of view: the ammunition below the
-/// screen, the effects at the world origin (the scripts give effects scale 0.004 there).</summary>
+/// the cash drops. Pooled shots and effects wait at their manager's origin, parked far out of
+/// view (as ParticleManager parks its extra effects at 5000), each pool on its own spot so the
+/// piles do not touch one another. The ammunition managers have the UI root's scale, so the
+/// shots keep their pixel sizes; the effects get scale 0.004 from their script.</summary>
 public static partial class LevelScene
 {
     static void Pools()
     {
-        ammunition = Build.Add<AmmunitionManager>(Build.Go("AmmunitionManager", uiRoot, 0f, -3000f));
+        ammunition = Build.Add<AmmunitionManager>(Parking("AmmunitionManager", -5000f, 5000f, uiRoot.transform.localScale));
         ammunition.playerBulletPrefab = Bullet();
         ammunition.playerMisslePrefab = Missile();
         ammunition.playerMissleHomingPrefab = HomingMissile();
         Build.Set(ammunition, "missileAtlas", Atlas("MissileAtlas"));
         Build.Set(ammunition, "missileMaterial", new Material("MissileMaterial"));
 
-        particles = Build.Add<ParticleManager>(Build.Go("ParticleManager"));
+        particles = Build.Add<ParticleManager>(Parking("ParticleManager", 5000f, -5000f, Vector3.one));
         Build.Set(particles, "smallExplosionPrefabs", Effects("SmallExplosion"));
         Build.Set(particles, "largeExplosionPrefabs", Effects("LargeExplosion"));
         Build.Set(particles, "powExplosionPrefabs", Effects("Pow"));
@@ -29,6 +31,13 @@ public static partial class LevelScene
 
         cashDrops = Build.Add<CashDropManager>(Build.Go("CashDropManager", uiRoot));
         Build.Set(cashDrops, "CashDropPrefab", CashDrop());
+    }
+
+    static GameObject Parking(string name, float x, float y, Vector3 scale)
+    {
+        GameObject go = Build.Go(name, null, x, y);
+        go.transform.localScale = scale;
+        return go;
     }
 
     /// <summary>A shot: kinematic body, trigger sphere (NGUI pixels), sprite.</summary>

@@ -141,7 +141,7 @@ public static partial class LevelScene
         enemyHandler.TopLeftAnchor = topLeftAnchor;
         enemyHandler.bottomRightAnchor = bottomRightAnchor;
         enemyHandler.enemyInterval = 1f;
-        enemyAmmunition = Build.Add<EnemyAmmunitionManager>(Build.Go("EnemyAmmunitionManager", uiRoot, 0f, 3000f));
+        enemyAmmunition = Build.Add<EnemyAmmunitionManager>(Parking("EnemyAmmunitionManager", 5000f, 5000f, uiRoot.transform.localScale));
         EnemyPrefabs.Wire(enemyHandler, enemyAmmunition);
     }
 
