@@ -161,6 +161,8 @@ namespace UnityEngine
         public float radius;
         public Bounds(Vector3 middle, Vector3 half, float radius) { this.middle = middle; this.half = half; this.radius = radius; }
 
+        public bool Same(Bounds o) { return middle.x == o.middle.x && middle.y == o.middle.y && middle.z == o.middle.z && half.x == o.half.x && half.y == o.half.y && half.z == o.half.z && radius == o.radius; }
+
         public bool Overlaps(Bounds o)
         {
             if (radius >= 0f && o.radius >= 0f) return Vector3.Distance(middle, o.middle) <= radius + o.radius;
@@ -175,54 +177,83 @@ namespace UnityEngine
     }
 
     /// <summary>Trigger events only: overlaps of enabled colliders of active objects, a pair
-    /// counting when at least one side has a Rigidbody.</summary>
+    /// counting when at least one side has a Rigidbody. Only colliders that moved (or came in)
+    /// are tested again; a pair whose side went away ends without a message, as in Unity.</summary>
     internal static class Physics
     {
-        static readonly Dictionary<long, Collider[]> pairs = new Dictionary<long, Collider[]>();
-        static readonly Dictionary<Collider, int> ids = new Dictionary<Collider, int>();
-        static int nextId;
+        static readonly Dictionary<Collider, HashSet<Collider>> partners = new Dictionary<Collider, HashSet<Collider>>();
+        static readonly Dictionary<Collider, Bounds> last = new Dictionary<Collider, Bounds>();
 
-        static int Id(Collider c)
+        internal static void Reset() { partners.Clear(); last.Clear(); }
+
+        static HashSet<Collider> Partners(Collider c)
         {
-            int id;
-            if (!ids.TryGetValue(c, out id)) { id = ++nextId; ids[c] = id; }
-            return id;
+            HashSet<Collider> set;
+            if (!partners.TryGetValue(c, out set)) { set = new HashSet<Collider>(); partners[c] = set; }
+            return set;
         }
 
-        internal static void Step(HashSet<long> touching)
+        internal static void Step()
         {
             List<Collider> all = new List<Collider>();
             List<Bounds> shapes = new List<Bounds>();
             List<Rigidbody> bodies = new List<Rigidbody>();
+            Dictionary<Collider, int> index = new Dictionary<Collider, int>();
             foreach (Component c in Engine.Live)
             {
                 Collider col = c as Collider;
                 if (col == null || col.destroyed || !col.enabled || !col.gameObject.activeInHierarchy) continue;
+                index[col] = all.Count;
                 all.Add(col);
                 shapes.Add(col.WorldBounds());
-                bodies.Add(col.attachedRigidbody);
+                Rigidbody body = col.attachedRigidbody;
+                bodies.Add(body == null ? null : body);
             }
-            HashSet<long> now = new HashSet<long>();
-            List<Collider[]> entered = new List<Collider[]>();
-            for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
+            foreach (Collider gone in new List<Collider>(partners.Keys))
+            {
+                if (index.ContainsKey(gone)) continue;
+                foreach (Collider p in partners[gone])
                 {
-                    if (bodies[i] == null && bodies[j] == null) continue;
-                    if (bodies[i] != null && (object)bodies[i] == bodies[j]) continue;
-                    if (!shapes[i].Overlaps(shapes[j])) continue;
-                    int a = Id(all[i]), b = Id(all[j]);
-                    long key = a < b ? ((long)a << 32) | (uint)b : ((long)b << 32) | (uint)a;
-                    now.Add(key);
-                    if (!touching.Contains(key)) { pairs[key] = new[] { all[i], all[j] }; entered.Add(pairs[key]); }
+                    HashSet<Collider> other;
+                    if (partners.TryGetValue(p, out other)) other.Remove(gone);
                 }
+                partners.Remove(gone);
+            }
+            bool[] moved = new bool[all.Count];
+            for (int i = 0; i < all.Count; i++)
+            {
+                Bounds before;
+                moved[i] = !last.TryGetValue(all[i], out before) || !before.Same(shapes[i]);
+            }
+            last.Clear();
+            for (int i = 0; i < all.Count; i++) last[all[i]] = shapes[i];
+
+            List<Collider[]> entered = new List<Collider[]>();
             List<Collider[]> exited = new List<Collider[]>();
-            foreach (long key in touching)
-                if (!now.Contains(key)) { Collider[] p; if (pairs.TryGetValue(key, out p)) exited.Add(p); pairs.Remove(key); }
-            touching.Clear();
-            touching.UnionWith(now);
+            for (int i = 0; i < all.Count; i++)
+            {
+                if (!moved[i]) continue;
+                HashSet<Collider> mine = Partners(all[i]);
+                foreach (Collider p in new List<Collider>(mine))
+                {
+                    if (shapes[i].Overlaps(shapes[index[p]])) continue;
+                    mine.Remove(p);
+                    partners[p].Remove(all[i]);
+                    exited.Add(new[] { all[i], p });
+                }
+                for (int j = 0; j < all.Count; j++)
+                {
+                    if (j == i || moved[j] && j < i || mine.Contains(all[j])) continue;
+                    if (ReferenceEquals(bodies[i], null) && ReferenceEquals(bodies[j], null)) continue;
+                    if (!ReferenceEquals(bodies[i], null) && ReferenceEquals(bodies[i], bodies[j])) continue;
+                    if (!shapes[i].Overlaps(shapes[j])) continue;
+                    mine.Add(all[j]);
+                    Partners(all[j]).Add(all[i]);
+                    entered.Add(new[] { all[i], all[j] });
+                }
+            }
             foreach (Collider[] p in entered) Send(p, "OnTriggerEnter");
             foreach (Collider[] p in exited) Send(p, "OnTriggerExit");
-            foreach (Collider c in new List<Collider>(ids.Keys)) if (c.destroyed) ids.Remove(c);
         }
 
         static void Send(Collider[] p, string message)

@@ -15,8 +15,7 @@ namespace UnityEngine
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeTimer> invokes = new List<InvokeTimer>();
-        static readonly HashSet<long> touching = new HashSet<long>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<ValueTuple<Type, string, int>, MethodInfo> methods = new Dictionary<ValueTuple<Type, string, int>, MethodInfo>();
         static Dictionary<string, Action> sceneTable = new Dictionary<string, Action>();
         static List<GameObject> building;
         static string pendingScene;
@@ -35,7 +34,8 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in new List<GameObject>(objects)) DestroyNow(go);
-            objects.Clear(); live.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear(); touching.Clear();
+            objects.Clear(); live.Clear(); toDestroy.Clear(); coroutines.Clear(); invokes.Clear();
+            Physics.Reset();
             pendingScene = null;
             QuitRequested = false;
             Time.Reset();
@@ -236,7 +236,7 @@ namespace UnityEngine
 
         static MethodInfo Method(Type type, string name, int args)
         {
-            string key = type.FullName + "." + name + "/" + args;
+            ValueTuple<Type, string, int> key = ValueTuple.Create(type, name, args);
             MethodInfo m;
             if (methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && m == null; t = t.BaseType)
@@ -460,7 +460,7 @@ namespace UnityEngine
                 Call(c, "Start");
             }
             Broadcast("FixedUpdate");
-            Physics.Step(touching);
+            Physics.Step();
             if (BeforeUpdate != null) BeforeUpdate();
             Broadcast("Update");
             foreach (Coroutine co in new List<Coroutine>(coroutines))
