@@ -64,6 +64,13 @@ public static class Host
         Engine.Frame();
     }
 
+    // Widgets parked far out of view (pooled shots and effects, screens slid away) are not drawn.
+    static bool OnScreen(UIWidget widget)
+    {
+        Vector3 p = widget.transform.position;
+        return Math.Abs(p.x) < 2000f && Math.Abs(p.y) < 2000f;
+    }
+
     /// <summary>What would be drawn and heard: the scene, the visible labels and sprites, the
     /// playing clips.</summary>
     public static List<string> Screen()
@@ -71,10 +78,10 @@ public static class Host
         List<string> lines = new List<string>();
         lines.Add("scene: " + Application.loadedLevelName);
         foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
-            if (label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text))
+            if (label.enabled && label.alpha > 0f && !string.IsNullOrEmpty(label.text) && OnScreen(label))
                 lines.Add("label " + label.name + ": " + label.text.Replace("\n", " / "));
         foreach (UISprite sprite in UnityEngine.Object.FindObjectsOfType<UISprite>())
-            if (sprite.enabled && sprite.alpha > 0f)
+            if (sprite.enabled && sprite.alpha > 0f && OnScreen(sprite))
                 lines.Add("sprite " + sprite.name + ": " + sprite.spriteName
                     + (sprite.fillAmount < 1f ? " fill " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""));
         foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())

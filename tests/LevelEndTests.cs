@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,12 +8,14 @@ public class LevelEndTests
     static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
     /// <summary>The Upgrade screen as it comes in after level 1, reached from the main menu through
-    /// LevelCompleted (what the plane's fly-out calls) with the level's money, kills and target practice.</summary>
-    static void Upgrade(int currency, int killed = 0, int spawned = 0, int targetPractice = 0)
+    /// LevelCompleted (what the plane's fly-out calls), with what the level left in the managers.</summary>
+    static void Upgrade(int currency, int killed = 0, int spawned = 0, int targetPractice = 0, int gunLevel = 1)
     {
         Game.Start();
         MainManagerScript.Instance.seenIntro = true;
         Game.Wait(0.8f);
+        MainManagerScript.Instance.PlayerHealth = 100;
+        LevelManagerScript.Instance.playerMachinegunLevel = gunLevel;
         ScoreManagerScript.Instance.Currency = currency;
         ScoreManagerScript.Instance.currentenemiesKilled = killed;
         ScoreManagerScript.Instance.enemiesSpawned = spawned;
@@ -22,9 +25,109 @@ public class LevelEndTests
     }
 
     [Fact]
-    public void Scratch()
+    public void BonusRoundSendsBuoysThenThePlaneFliesOutToTheUpgradeScreenWithTheLevelsFigures()
     {
-        Upgrade(1000, 45, 50, 200);
-        System.IO.File.WriteAllLines("/tmp/run-upgrade/out.txt", Game.Screen());
+        Game.Start();
+        MainManagerScript.Instance.seenIntro = true;
+        Game.Wait(0.8f);
+        Game.Press("Return");
+        Game.Wait(7f);
+        // The game time runs out: the bonus HUD slides in, buoys come, the splash shows the round's score.
+        GameScript.Instance.elapsedTime = 1000f;
+        Game.Wait(1f);
+        Assert.Equal(380f, GameObject.Find("BonusHUD").transform.localPosition.y);
+        Assert.True(Game.Shows("label SlutspelsBonus: 0"));
+        Assert.NotEmpty(Object.FindObjectsOfType<BojScript>());
+
+        MainManagerScript.Instance.EndSlutspel();
+        int score = ScoreManagerScript.Instance.TargetPractice;
+        Assert.True(Game.Shows("label BonusScoreLabel: $ . " + score));
+        Game.Wait(7.5f);
+        Assert.Equal("Upgrade", Application.loadedLevelName);
+        Assert.Equal("LEVEL 1 COMPLETED", Text("UpgradeLevelCompleted"));
+        Assert.Equal("$ " + score, Text("UpgradeTargetPracticeValue"));
+        Assert.Equal(MainManagerScript.Instance.PlayerHealth + "%", Text("UpgradeHealthValue"));
+    }
+
+    [Fact]
+    public void ReturnOnAPlusBuysTheUpgradeWithTheMoney()
+    {
+        Upgrade(1000);
+        Assert.Equal("$ 1200", Text("UpgradeInterestValue"));
+        Game.Press("Return");
+        Assert.Equal(2f, LevelManagerScript.Instance.playerMachinegunLevel);
+        Assert.Equal("2", Text("UpgradeGunLevel"));
+        Assert.Equal("($ 300)", Text("UpgradeGunCost"));
+        Assert.Equal("$ 1050", Text("UpgradeInterestValue"));
+
+        Game.Wait(0.3f);
+        Game.Press("RightArrow");
+        Game.Wait(0.3f);
+        Game.Press("Return");
+        Assert.Equal("2", Text("UpgradeBombLevel"));
+        Assert.Equal("$ 850", Text("UpgradeInterestValue"));
+    }
+
+    [Fact]
+    public void PlayNextLoadsLevelTwoAtNightWithItsTableAndTheMoney()
+    {
+        Upgrade(1000);
+        Game.Press("DownArrow");
+        Game.Wait(0.3f);
+        Game.Press("Return");
+        Game.Wait(2f);
+        Assert.Equal("Level2Natt", Application.loadedLevelName);
+        Assert.Equal(2, MainManagerScript.Instance.CurrentLevel);
+        Assert.Equal(LevelManagerScript.Instance.myLevels[1].timeToNextSpawn.Sum(), EnemyHandlerScript.instance.estimatedLevelTime);
+        Assert.True(Game.Shows("label ScoreLabel: $ . 1200"));
+    }
+
+    [Fact]
+    public void ExitAsksFirstNoKeepsTheScreenYesReturnsToTheMainMenu()
+    {
+        Upgrade(0);
+        Game.Click("UpgradeExitButton");
+        Assert.True(Game.Shows("label UpgradeExitReally: " + LocalizationManager.Instance.upgrades.exitReally.GetPhrase()));
+        Game.Click("UpgradePopupNo");
+        Game.Wait(1f);
+        Assert.False(Game.Shows("UpgradeExitReally"));
+        Assert.Equal("Upgrade", Application.loadedLevelName);
+        Assert.Equal(currentView.UpgradeView, NavigationManagerScript.Instance.MyCurrentView);
+
+        Game.Click("UpgradeExitButton");
+        Game.Press("DownArrow");
+        Game.Press("Return");
+        Game.Wait(3f);
+        Assert.Equal("Start", Application.loadedLevelName);
+        Assert.Equal(currentView.MainView, NavigationManagerScript.Instance.MyCurrentView);
+    }
+
+    [Theory]
+    [InlineData(0, 0, 0, 0)]
+    [InlineData(45, 50, 90, 0)]
+    [InlineData(50, 50, 100, 1)]
+    public void CompletionBonusIsTheKillShareOfTheLevelsEntryAndInterestIsAddedToTheSum(int killed, int spawned, int bonus, int cleanSheets)
+    {
+        Upgrade(1000, killed, spawned, 200);
+        int sum = 1000 + bonus + 200;
+        Assert.Equal("$ " + bonus, Text("UpgradeCompletionBonusValue"));
+        Assert.Equal("$ " + (sum + Mathf.RoundToInt(sum * 0.2f)), Text("UpgradeInterestValue"));
+        int sheets;
+        Steamworks.SteamUserStats.GetStat("CleanSheets", out sheets);
+        Assert.Equal(cleanSheets, sheets);
+    }
+
+    [Theory]
+    [InlineData(1, 125, "1")]
+    [InlineData(10, 5000, "Max")]
+    public void PurchaseIsRefusedUnlessTheMoneyExceedsTheCostAndBelowLevelTen(int level, int currency, string shown)
+    {
+        Upgrade(currency, gunLevel: level);
+        string money = Text("UpgradeInterestValue");
+        Game.Press("Return");
+        Assert.Equal(level, LevelManagerScript.Instance.playerMachinegunLevel);
+        Assert.Equal(shown, Text("UpgradeGunLevel"));
+        Assert.Equal(money, Text("UpgradeInterestValue"));
+        Assert.Equal(shown != "Max", Game.Shows("label UpgradeGunPlus: +"));
     }
 }

@@ -63,7 +63,7 @@ public static partial class LevelScene
     /// assigned one) and the game camera; both shake.</summary>
     static void Cameras()
     {
-        mainCamera = Build.Go("Main Camera", null, 0f, 10f);
+        mainCamera = Build.Go("Main Camera");
         mainCamera.transform.localPosition = new Vector3(0f, 10f, -10f);
         AmplifyColorEffect grading = Build.Add<AmplifyColorEffect>(mainCamera);
         grading.LutTexture = new Texture2D("NightLUT");
@@ -73,7 +73,7 @@ public static partial class LevelScene
         Build.Set(game, "day3LUT", new Texture2D("Day3LUT"));
         Build.Set(Build.Add<CameraShake>(mainCamera), "localShakeFactor", 1f);
 
-        gameCamera = Build.Go("Game Camera", null, 0f, 10f);
+        gameCamera = Build.Go("Game Camera");
         gameCamera.transform.localPosition = new Vector3(0f, 10f, -5f);
         CameraShake shake = Build.Add<CameraShake>(gameCamera);
         Build.Set(shake, "localShakeFactor", 1f);

@@ -7,7 +7,7 @@ public static partial class ManagerPrefab
     {
         PauseScreenScript pause = Screen<PauseScreenScript>(holder, "PauseScreen", AnimateScreenSide.Top);
         GameObject view = pause.myView.gameObject;
-        string[] names = { "PauseContinue", "PauseControls", "PauseSettings", "PauseExitToMenu", "PauseQuit" };
+        string[] names = { "Continue", "Controls", "Settings", "ExitToMenu", "Quit" };
         string[] texts = { "CONTINUE", "CONTROLS", "SETTINGS", "EXIT TO MENU", "QUIT GAME" };
         string[] methods = { "ContinueButtonPressed", "ControlsButtonPressed", "SettingsButtonPressed",
             "ExitToMenuButtonPressed", "ExitApplicationButtonPressed" };
@@ -15,8 +15,8 @@ public static partial class ManagerPrefab
         UILabel[] labels = new UILabel[names.Length];
         for (int i = 0; i < names.Length; i++)
         {
-            buttons[i] = Build.Button(view, names[i], pause, methods[i], 0f, 120f - i * 60f);
-            labels[i] = Build.Label(buttons[i].gameObject, names[i] + "Label", texts[i]);
+            buttons[i] = Build.Button(view, "Pause" + names[i] + "Button", pause, methods[i], 0f, 120f - i * 60f);
+            labels[i] = Build.Label(buttons[i].gameObject, "Pause" + names[i] + "Label", texts[i]);
         }
         Build.Set(pause, "myButtons", buttons);
         Build.Set(pause, "myButtonLabels", labels);

@@ -12,7 +12,7 @@ public static partial class ManagerPrefab
         Build.Set(score, "scoreLabel", Build.Label(view, "ScoreScore", "", 0f, 70f));
         Build.Set(score, "highScoreLabel", Build.Label(view, "ScoreHigh", "", 0f, 10f));
         Build.Set(score, "rankLabel", Build.Label(view, "ScoreRank", "", 0f, -50f));
-        UIButton button = Build.Button(view, "ScoreContinue", score, "ContinueButtonTapped", 0f, -150f);
+        UIButton button = Build.Button(view, "ScoreContinueButton", score, "ContinueButtonTapped", 0f, -150f);
         Build.Set(score, "continueButton", button);
         Build.Set(score, "continueLabel", Build.Label(button.gameObject, "ScoreContinueLabel"));
         return score;

@@ -205,6 +205,7 @@ namespace UnityEngine
         {
             Vector3 pos = position;
             Quaternion rot = rotation;
+            Vector3 scale = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
             if (parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = newParent;
@@ -213,6 +214,8 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
+                Vector3 p = newParent == null ? Vector3.one : newParent.lossyScale;
+                localScale = new Vector3(p.x != 0f ? scale.x / p.x : 0f, p.y != 0f ? scale.y / p.y : 0f, p.z != 0f ? scale.z / p.z : 0f);
             }
             Engine.Reparented(gameObject, wasActive);
         }
