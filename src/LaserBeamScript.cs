@@ -155,7 +155,7 @@ public class LaserBeamScript : MonoBehaviour
 
 	void OnTriggerEnter(Collider coll)
 	{
-		if(coll.name.StartsWith("Player"))
+		if(coll.name == "Player")
 		{
 
 			if(isActive && canDamage)

@@ -5,12 +5,11 @@ using UnityEngine;
 public static class EnemyPrefabs
 {
     /// <summary>Table slots (level value N reads [N-1]) of the six formation spawners.</summary>
-    public const int FormationType1 = 11, FormationType2 = 12, FormationType4 = 13,
+    const int FormationType1 = 11, FormationType2 = 12, FormationType4 = 13,
         FormationType6 = 14, FormationType7 = 15, FormationType10 = 16;
 
-    // Enemy sizes are NGUI pixels (the enemies sit under the handler in the UI root). Projectiles
-    // fly detached from any parent, at the scale the pool gives them (2 for the first bullets, 1
-    // otherwise), so their sizes are world units.
+    // Sizes are NGUI pixels: the enemies sit under the handler and the pooled shots under the
+    // ammunition manager, both in the UI root; a fired shot keeps that world scale.
     static readonly Color FireStart = new Color(1f, 0.45f, 0.1f, 0f), FireEnd = new Color(1f, 0.85f, 0.4f, 1f);
 
     public static void Wire(EnemyHandlerScript handler, EnemyAmmunitionManager ammunition)
@@ -61,7 +60,7 @@ public static class EnemyPrefabs
         enemy.isPaused = false;
         enemy.killTimeInterval = 0.15f;
         enemy.numberOfExplosions = 4;
-        if (sprite != null) Build.Sprite(go, "Sprite", sprite);
+        Build.Sprite(go, "Body", sprite);
         return enemy;
     }
 
@@ -83,7 +82,7 @@ public static class EnemyPrefabs
 
     static UISprite Sprite(EnemyClassScript enemy)
     {
-        return enemy.transform.Find("Sprite").GetComponent<UISprite>();
+        return enemy.transform.Find("Body").GetComponent<UISprite>();
     }
 
     /// <summary>A muzzle flare: the sprite, hidden until a shot, and the flare's renderer.</summary>
@@ -169,7 +168,7 @@ public static class EnemyPrefabs
     /// <summary>The heavy craft: two rows of guns and a missile launcher, four thruster flares.</summary>
     static GameObject Type5()
     {
-        Type5EnemyScript e = Enemy<Type5EnemyScript>("EnemyType5", "Type5TexM", 1000, 50);
+        Type5EnemyScript e = Enemy<Type5EnemyScript>("EnemyType5", "Type5TexM", 250, 50);
         GameObject go = e.gameObject;
         Build.Set(e, "myCollider", Sphere(go, 170f));
         Build.Set(e, "mySprite", Sprite(e));
@@ -293,35 +292,36 @@ public static class EnemyPrefabs
     /// member prefab and sends them in.</summary>
     static GameObject Formation<T>(string name, GameObject member, int ammount) where T : EnemyClassScript, new()
     {
-        T f = Enemy<T>(name, null, 1, 0);
+        T f = Build.Add<T>(Build.Prefab(name));
         f.isFormationParent = true;
+        f.isPaused = false;
         Build.Set(f, "enemyType", member);
         Build.Set(f, "ammount", ammount);
         return f.gameObject;
     }
 
     // ---------- the ammunition ----------
+    // Speeds in the scripts' own units: the bullet's world units a second, the missile's, mine's
+    // and ball's world units a frame (at the level's 100 frames a second).
 
-    static GameObject Projectile(string name, float size)
+    static GameObject Projectile(string name, float width, float height)
     {
         GameObject go = Build.Prefab(name);
         Build.Add<Rigidbody>(go).isKinematic = true;
-        BoxCollider box = Build.Add<BoxCollider>(go);
-        box.isTrigger = true;
-        box.size = new Vector3(size, size * 2f, size);
+        Box(go, width, height);
         return go;
     }
 
     static GameObject Bullet()
     {
-        GameObject go = Projectile("EnemyBullet", 0.015f);
+        GameObject go = Projectile("EnemyBullet", 10f, 20f);
         Build.Add<EnemyBulletScript>(go).speed = 2f;
         return go;
     }
 
     static GameObject Missile()
     {
-        GameObject go = Projectile("EnemyMissle", 0.03f);
+        GameObject go = Projectile("EnemyMissle", 16f, 40f);
         EnemyMissleScript missile = Build.Add<EnemyMissleScript>(go);
         missile.speed = 0.02f;
         GameObject trail = Build.Go("Trail", go);
@@ -332,14 +332,14 @@ public static class EnemyPrefabs
 
     static GameObject Mine()
     {
-        GameObject go = Projectile("EnemyMine", 0.05f);
+        GameObject go = Projectile("EnemyMine", 40f, 40f);
         Build.Add<EnemyMineScript>(go).speed = 0.004f;
         return go;
     }
 
     static GameObject Ball()
     {
-        GameObject go = Projectile("EnemyBall", 0.03f);
+        GameObject go = Projectile("EnemyBall", 24f, 24f);
         EnemyBallProjectile ball = Build.Add<EnemyBallProjectile>(go);
         ball.speed = 0.015f;
         GameObject trail = Build.Go("Trail", go);
