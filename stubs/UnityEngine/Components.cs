@@ -76,8 +76,6 @@ namespace UnityEngine
         public Material(string name) { this.name = name; }
         public void SetColor(string property, Color value) { properties[property] = value; }
         public void SetFloat(string property, float value) { properties[property] = value; }
-        public float GetFloat(string property) { object v; return properties.TryGetValue(property, out v) ? (float)v : 0f; }
-        public Color GetColor(string property) { object v; return properties.TryGetValue(property, out v) ? (Color)v : Color.white; }
     }
 
     public class Renderer : Component
@@ -91,7 +89,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class ParticleSystem : Component

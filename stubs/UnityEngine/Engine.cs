@@ -440,11 +440,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(i => i.target == (object)target && i.method == method);
-        }
-
         // ---------- the frame ----------
 
         /// <summary>Runs one frame: Start, FixedUpdate, triggers, Update, coroutines and

@@ -31,7 +31,6 @@ namespace UnityEngine
             return Engine.Instantiate(original, position, rotation, true);
         }
         public static Object Instantiate(Object original) { return Engine.Instantiate(original, Vector3.zero, Quaternion.identity, false); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void DontDestroyOnLoad(Object obj) { Engine.DontDestroyOnLoad(obj); }
@@ -53,7 +52,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
@@ -94,12 +92,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public sealed class GameObject : Object
@@ -160,26 +154,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T c = GetComponent<T>();
-            if (c != null) return c;
-            foreach (Transform child in myTransform.children)
-            {
-                c = child.gameObject.GetComponentInChildren<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in components)
-                if (!c.destroyed && c is T) list.Add((T)(object)c);
-            return list.ToArray();
-        }
-
         public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }
         public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true); }
 
@@ -220,8 +194,6 @@ namespace UnityEngine
             Engine.Reparented(gameObject, wasActive);
         }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
         public Transform Find(string childName)
@@ -247,8 +219,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -265,7 +235,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Translate(Vector3 d) { position = position + rotation * d; }
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
         public void LookAt(Transform target) { LookAt(target, Vector3.up); }
         public void LookAt(Transform target, Vector3 worldUp) { rotation = Quaternion.LookRotation(target.position - position, worldUp); }
