@@ -142,7 +142,8 @@ public class CombatTests
     }
 
     /// <summary>Each enemy shot takes 3 and is used up; touching an enemy's body takes 10; the
-    /// laser takes 5 when it meets the plane, then 1 each 0.1 s until the plane leaves it.</summary>
+    /// laser takes 5 when it meets the plane, then 1 each 0.1 s until the plane leaves it; the
+    /// plane's own shots crossing the beam take nothing.</summary>
     [Fact]
     public void EachEnemyShotTakesThreeABodyTenAndTheLaserFiveThenOneATenthOfASecond()
     {
@@ -176,6 +177,9 @@ public class CombatTests
         Assert.InRange(Health, 70, 71);
         Plane.position += new Vector3(1f, 0f, 0f);
         int left = Health;
+        Game.Wait(0.3f);
+        Assert.Equal(left, Health);
+        At(AmmunitionManager.Instance.playerBulletsList, laserShip.myLaser.transform);
         Game.Wait(0.3f);
         Assert.Equal(left, Health);
     }
