@@ -8,9 +8,7 @@ public class GameOverTests
     [Fact]
     public void DeathShowsTheScoreScreenAndContinueLeadsToAFreshRun()
     {
-        Game.Start();
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu();
         Game.Press("Return");
         Game.Wait(4.2f);
         ScoreManagerScript.Instance.Currency = 40;

@@ -26,6 +26,15 @@ public static class Game
         Host.Boot();
     }
 
+    /// <summary>A run of a player who has seen the intro: the main menu slides straight in.</summary>
+    public static void Menu(bool keepFiles = false)
+    {
+        Start(keepFiles);
+        MainManagerScript.Instance.seenIntro = true;
+        Wait(0.8f);
+    }
+
+    public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
     public static void Wait(float seconds) { Host.Wait(seconds); }
     public static void Press(string key) { Host.Execute("press " + key); }
     public static void Do(string command) { Host.Execute(command); }

@@ -5,15 +5,11 @@ using Xunit;
 /// <summary>The level's end: the bonus round, the Upgrade scene and its screen (buying, play next, exit).</summary>
 public class LevelEndTests
 {
-    static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
-
     /// <summary>The Upgrade screen as it comes in after level 1, reached from the main menu through
     /// LevelCompleted (what the plane's fly-out calls), with what the level left in the managers.</summary>
     static void Upgrade(int currency, int killed = 0, int spawned = 0, int targetPractice = 0, int gunLevel = 1)
     {
-        Game.Start();
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu();
         MainManagerScript.Instance.PlayerHealth = 100;
         LevelManagerScript.Instance.playerMachinegunLevel = gunLevel;
         ScoreManagerScript.Instance.Currency = currency;
@@ -27,9 +23,7 @@ public class LevelEndTests
     [Fact]
     public void BonusRoundSendsBuoysThenThePlaneFliesOutToTheUpgradeScreenWithTheLevelsFigures()
     {
-        Game.Start();
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu();
         Game.Press("Return");
         Game.Wait(7f);
         // The game time runs out: the bonus HUD slides in, buoys come, the splash shows the round's score.
@@ -44,28 +38,28 @@ public class LevelEndTests
         Assert.True(Game.Shows("label BonusScoreLabel: $ . " + score));
         Game.Wait(7.5f);
         Assert.Equal("Upgrade", Application.loadedLevelName);
-        Assert.Equal("LEVEL 1 COMPLETED", Text("UpgradeLevelCompleted"));
-        Assert.Equal("$ " + score, Text("UpgradeTargetPracticeValue"));
-        Assert.Equal(MainManagerScript.Instance.PlayerHealth + "%", Text("UpgradeHealthValue"));
+        Assert.Equal("LEVEL 1 COMPLETED", Game.Text("UpgradeLevelCompleted"));
+        Assert.Equal("$ " + score, Game.Text("UpgradeTargetPracticeValue"));
+        Assert.Equal(MainManagerScript.Instance.PlayerHealth + "%", Game.Text("UpgradeHealthValue"));
     }
 
     [Fact]
     public void ReturnOnAPlusBuysTheUpgradeWithTheMoney()
     {
         Upgrade(1000);
-        Assert.Equal("$ 1200", Text("UpgradeInterestValue"));
+        Assert.Equal("$ 1200", Game.Text("UpgradeInterestValue"));
         Game.Press("Return");
         Assert.Equal(2f, LevelManagerScript.Instance.playerMachinegunLevel);
-        Assert.Equal("2", Text("UpgradeGunLevel"));
-        Assert.Equal("($ 300)", Text("UpgradeGunCost"));
-        Assert.Equal("$ 1050", Text("UpgradeInterestValue"));
+        Assert.Equal("2", Game.Text("UpgradeGunLevel"));
+        Assert.Equal("($ 300)", Game.Text("UpgradeGunCost"));
+        Assert.Equal("$ 1050", Game.Text("UpgradeInterestValue"));
 
         Game.Wait(0.3f);
         Game.Press("RightArrow");
         Game.Wait(0.3f);
         Game.Press("Return");
-        Assert.Equal("2", Text("UpgradeBombLevel"));
-        Assert.Equal("$ 850", Text("UpgradeInterestValue"));
+        Assert.Equal("2", Game.Text("UpgradeBombLevel"));
+        Assert.Equal("$ 850", Game.Text("UpgradeInterestValue"));
     }
 
     [Fact]
@@ -110,8 +104,8 @@ public class LevelEndTests
     {
         Upgrade(1000, killed, spawned, 200);
         int sum = 1000 + bonus + 200;
-        Assert.Equal("$ " + bonus, Text("UpgradeCompletionBonusValue"));
-        Assert.Equal("$ " + (sum + Mathf.RoundToInt(sum * 0.2f)), Text("UpgradeInterestValue"));
+        Assert.Equal("$ " + bonus, Game.Text("UpgradeCompletionBonusValue"));
+        Assert.Equal("$ " + (sum + Mathf.RoundToInt(sum * 0.2f)), Game.Text("UpgradeInterestValue"));
         int sheets;
         Steamworks.SteamUserStats.GetStat("CleanSheets", out sheets);
         Assert.Equal(cleanSheets, sheets);
@@ -123,11 +117,11 @@ public class LevelEndTests
     public void PurchaseIsRefusedUnlessTheMoneyExceedsTheCostAndBelowLevelTen(int level, int currency, string shown)
     {
         Upgrade(currency, gunLevel: level);
-        string money = Text("UpgradeInterestValue");
+        string money = Game.Text("UpgradeInterestValue");
         Game.Press("Return");
         Assert.Equal(level, LevelManagerScript.Instance.playerMachinegunLevel);
-        Assert.Equal(shown, Text("UpgradeGunLevel"));
-        Assert.Equal(money, Text("UpgradeInterestValue"));
+        Assert.Equal(shown, Game.Text("UpgradeGunLevel"));
+        Assert.Equal(money, Game.Text("UpgradeInterestValue"));
         Assert.Equal(shown != "Max", Game.Shows("label UpgradeGunPlus: +"));
     }
 }

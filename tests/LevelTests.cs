@@ -26,9 +26,7 @@ public class LevelTests
     [Fact]
     public void StartBootsTheDayLevelIntroThenDropsThePlaneIntoGameTimeWithTheHudAndMusic()
     {
-        Game.Start();
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu();
         Game.Click("StartButton");
         Game.Wait(1.2f);
         Assert.Equal("Level1Dag", Application.loadedLevelName);

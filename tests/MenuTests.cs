@@ -9,15 +9,11 @@ public class MenuTests
     /// menu's choice that many steps below START.</summary>
     static void Open(int downs, bool keepFiles = false)
     {
-        Game.Start(keepFiles);
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu(keepFiles);
         for (int i = 0; i < downs; i++) { Game.Press("DownArrow"); Game.Wait(0.3f); }
         Game.Press("Return");
         Game.Wait(1.5f);
     }
-
-    static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
     static currentView View { get { return NavigationManagerScript.Instance.MyCurrentView; } }
 
@@ -36,15 +32,15 @@ public class MenuTests
         Game.Press("Return");
         Game.Wait(0.4f);
         Game.Press("Return");
-        Assert.Equal("10%", Text("SettingsMusicValue"));
+        Assert.Equal("10%", Game.Text("SettingsMusicValue"));
         Game.Click("SettingsSoundButton");
         Game.Click("SettingsApplyButton");
         Assert.Equal(1920, Screen.width);
         Game.Click("SettingsResolutionButton");
         Game.Click("SettingsFullscreenButton");
         Game.Click("SettingsApplyButton");
-        Assert.Equal("0%", Text("SettingsSoundValue"));
-        Assert.Equal("1366 x 768 Off", Text("SettingsResolutionValue") + " " + Text("SettingsFullscreenValue"));
+        Assert.Equal("0%", Game.Text("SettingsSoundValue"));
+        Assert.Equal("1366 x 768 Off", Game.Text("SettingsResolutionValue") + " " + Game.Text("SettingsFullscreenValue"));
         Assert.Equal(new[] { 1366, 768 }, new[] { Screen.width, Screen.height });
         Assert.False(Screen.fullScreen);
         Game.Press("Escape");
@@ -52,29 +48,29 @@ public class MenuTests
         Assert.Equal(currentView.MainView, View);
 
         Open(1, true);
-        Assert.Equal("10% 0%", Text("SettingsMusicValue") + " " + Text("SettingsSoundValue"));
+        Assert.Equal("10% 0%", Game.Text("SettingsMusicValue") + " " + Game.Text("SettingsSoundValue"));
     }
 
     [Fact]
     public void Controls_RebindForwardKeepItAndResetAll()
     {
         Open(2);
-        Assert.Equal("W", Text("ControlsRowForwardKey"));
+        Assert.Equal("W", Game.Text("ControlsRowForwardKey"));
         Game.Press("Return");
         Game.Wait(0.4f);
         Game.Press("Y");
         Game.Wait(0.1f);
-        Assert.Equal("Y", Text("ControlsRowForwardKey"));
+        Assert.Equal("Y", Game.Text("ControlsRowForwardKey"));
 
         Open(2, true);
-        Assert.Equal("Y", Text("ControlsRowForwardKey"));
+        Assert.Equal("Y", Game.Text("ControlsRowForwardKey"));
         Step("W");
         Assert.Null(Hovered());
         Step("Y");
         Assert.Equal("ControlsResetAllButton", Hovered());
         Game.Press("Return");
         Game.Wait(0.4f);
-        Assert.Equal("W", Text("ControlsRowForwardKey"));
+        Assert.Equal("W", Game.Text("ControlsRowForwardKey"));
         Game.Click("ControlsBackButton");
         Game.Wait(1.2f);
         Assert.Equal(currentView.MainView, View);
@@ -98,12 +94,12 @@ public class MenuTests
     {
         Open(1);
         for (int i = 0; i < 11; i++) Game.Click("SettingsMusicButton");
-        Assert.Equal("100%", Text("SettingsMusicValue"));
+        Assert.Equal("100%", Game.Text("SettingsMusicValue"));
         Game.Click("SettingsMusicButton");
-        Assert.Equal("0%", Text("SettingsMusicValue"));
+        Assert.Equal("0%", Game.Text("SettingsMusicValue"));
         Game.Press("Escape");
         Game.Click("SettingsMusicButton");
-        Assert.Equal("0%", Text("SettingsMusicValue"));
+        Assert.Equal("0%", Game.Text("SettingsMusicValue"));
     }
 
     [Fact]
@@ -134,9 +130,9 @@ public class MenuTests
         Game.Press("Escape");
         Game.Press("F1");
         Game.Wait(0.3f);
-        Assert.Equal("...", Text("ControlsRowForwardKey"));
+        Assert.Equal("...", Game.Text("ControlsRowForwardKey"));
         Assert.Equal(currentView.ControlsView, View);
         Game.Press("Y");
-        Assert.Equal("Y", Text("ControlsRowForwardKey"));
+        Assert.Equal("Y", Game.Text("ControlsRowForwardKey"));
     }
 }

@@ -7,9 +7,7 @@ public class PauseTests
     /// <summary>A new game from the main menu, waited into level 1 for the given seconds.</summary>
     static void Level(float seconds)
     {
-        Game.Start();
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu();
         Game.Press("Return");
         Game.Wait(seconds);
     }
@@ -99,9 +97,7 @@ public class PauseTests
     [Fact]
     public void EscapeOnTheMainMenuDoesNotPause()
     {
-        Game.Start();
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
+        Game.Menu();
         Game.Press("Escape");
         Game.Wait(0.6f);
         Assert.False(Paused);

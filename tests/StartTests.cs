@@ -6,14 +6,6 @@ using Xunit;
 /// <summary>The start (intro, main menu), the main menu's choices and language, and its Steam panel.</summary>
 public class StartTests
 {
-    /// <summary>A run of a player who has seen the intro: the main menu slides straight in.</summary>
-    static void Menu(bool keepFiles = false)
-    {
-        Game.Start(keepFiles);
-        MainManagerScript.Instance.seenIntro = true;
-        Game.Wait(0.8f);
-    }
-
     static UILabel Label(string name) { return GameObject.Find(name).GetComponent<UILabel>(); }
 
     static UIButtonColor.State State(string button) { return GameObject.Find(button).GetComponent<UIButton>().state; }
@@ -40,7 +32,7 @@ public class StartTests
     [Fact]
     public void ReturnToStartMakesNoSecondManagerPrefabAndOpensTheMenu()
     {
-        Menu();
+        Game.Menu();
         Application.LoadLevel("Start");
         Game.Wait(0.8f);
         Assert.Single(Object.FindObjectsOfType<MainManagerScript>());
@@ -51,7 +43,7 @@ public class StartTests
     [Fact]
     public void ChoiceWrapsAndReturnAnimatesTheMenuOutBeforeTheChosenScreenIn()
     {
-        Menu();
+        Game.Menu();
         Game.Press("UpArrow");
         Assert.Equal(UIButtonColor.State.Hover, State("ExitButton"));
         Game.Wait(0.3f);
@@ -76,11 +68,11 @@ public class StartTests
     [Fact]
     public void FrenchRelabelsTheMenuAndIsKeptForANewRun()
     {
-        Menu();
+        Game.Menu();
         Game.Click("FrenchLabel");
         string french = LocalizationManager.Instance.mainMenu.start.GetPhrase(Language.French);
         Assert.Equal(french, Label("StartLabel").text);
-        Menu(true);
+        Game.Menu(true);
         Assert.Equal(Language.French, LocalizationManager.Instance.ChosenLanguage);
         Assert.Equal(french, Label("StartLabel").text);
     }
@@ -94,7 +86,7 @@ public class StartTests
         for (int i = 0; i < names.Length; i++)
             rows += "row\tGlobalLeaderboard\t" + (1000 + i) + "\t" + (9000 - i * 2000) + "\t" + names[i] + "\n";
         File.WriteAllText(SteamStore.FileName, rows);
-        Menu(true);
+        Game.Menu(true);
         Assert.Equal("Ace", Label("LeaderboardName1").text);
 
         // The player's score (a game over's upload) ranks 4th of 5: around the player are ranks 2 to 5.
@@ -110,7 +102,7 @@ public class StartTests
         Game.Click("FriendsLeaderboard");
         Assert.Equal(0, SteamLeaderboard.Instance.playerActiveRowInLeaderboard);
         Assert.Equal("", Label("LeaderboardName2").text);
-        Menu(true);
+        Game.Menu(true);
         Assert.Equal(SteamLeaderboard.showLeaderboard.Friends, SteamLeaderboard.Instance.activeLeaderboard);
     }
 
@@ -133,7 +125,7 @@ public class StartTests
         Game.Start();
         SteamUserStats.SetStat("TakeOffs", 3);
         SteamUserStats.SetStat("CoinsCollected", 42);
-        Menu(true);
+        Game.Menu(true);
         Assert.Equal("3\n0\n0\n0\n0\n42", Label("StatsValueLabel").text);
     }
 }
