@@ -63,10 +63,11 @@ public static class Build
         return new AudioClip(name, length);
     }
 
-    public static AudioClip[] Clips(string name, int count)
+    /// <summary>Blank clips named name1, name2, ...</summary>
+    public static AudioClip[] Clips(string name, int count, float length = 0f)
     {
         AudioClip[] clips = new AudioClip[count];
-        for (int i = 0; i < count; i++) clips[i] = Clip(name + (i + 1));
+        for (int i = 0; i < count; i++) clips[i] = Clip(name + (i + 1), length);
         return clips;
     }
 

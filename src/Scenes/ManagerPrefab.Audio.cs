@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: audio. AudioManagerScript with its speakers, speaker lists and blank clips.
+// AudioManagerScript with its speakers, speaker lists and blank clips.
 public static partial class ManagerPrefab
 {
     /// <summary>Music clips end (the game music is not looped), sound effects are short so the
@@ -29,44 +29,44 @@ public static partial class ManagerPrefab
         Build.Set(audio, "enemySpeakers", Build.Speakers(go, "EnemySpeaker", 8));
         Build.Set(audio, "enemyLaserSpeakers", Build.Speakers(go, "EnemyLaserSpeaker", 4));
 
-        Build.Set(audio, "beepAfterBombSound", EffectClips("BombBeep", 1, 3f));
+        Build.Set(audio, "beepAfterBombSound", Build.Clips("BombBeep", 1, 3f));
 
-        Build.Set(audio, "playerFireBullet", EffectClips("PlayerFireBullet", 3));
-        Build.Set(audio, "playerFireMissle", EffectClips("PlayerFireMissile", 2));
-        Build.Set(audio, "playerFireBomb", EffectClips("PlayerFireBomb", 1));
-        Build.Set(audio, "playerTakeBullet", EffectClips("PlayerHitByBullet", 2));
-        Build.Set(audio, "playerTakeMissle", EffectClips("PlayerHitByMissile", 2));
-        Build.Set(audio, "playerTakeLaser", EffectClips("PlayerHitByLaser", 2));
-        Build.Set(audio, "playerThruster", EffectClips("PlayerThruster", 1));
+        Build.Set(audio, "playerFireBullet", Build.Clips("PlayerFireBullet", 3, EffectClipLength));
+        Build.Set(audio, "playerFireMissle", Build.Clips("PlayerFireMissile", 2, EffectClipLength));
+        Build.Set(audio, "playerFireBomb", Build.Clips("PlayerFireBomb", 1, EffectClipLength));
+        Build.Set(audio, "playerTakeBullet", Build.Clips("PlayerHitByBullet", 2, EffectClipLength));
+        Build.Set(audio, "playerTakeMissle", Build.Clips("PlayerHitByMissile", 2, EffectClipLength));
+        Build.Set(audio, "playerTakeLaser", Build.Clips("PlayerHitByLaser", 2, EffectClipLength));
+        Build.Set(audio, "playerThruster", Build.Clips("PlayerThruster", 1, EffectClipLength));
         Build.Set(audio, "death", Build.Clip("PlayerDeath", EffectClipLength));
         Build.Set(audio, "deathLaser", Build.Clip("PlayerDeathByLaser", EffectClipLength));
-        Build.Set(audio, "laserSpark", EffectClips("PlayerLaserSpark", 2));
+        Build.Set(audio, "laserSpark", Build.Clips("PlayerLaserSpark", 2, EffectClipLength));
         Build.Set(audio, "bulletWarning", Build.Clip("BulletHitWarning", EffectClipLength));
         Build.Set(audio, "missleWarning", Build.Clip("MissileHitWarning", EffectClipLength));
         Build.Set(audio, "laserWarning", Build.Clip("LaserHitWarning", EffectClipLength));
         Build.Set(audio, "thrusterStart", Build.Clip("ThrusterStart", 2f));
 
-        Build.Set(audio, "enemyFireBullet", EffectClips("EnemyFireBullet", 3));
-        Build.Set(audio, "enemyFireMissle", EffectClips("EnemyFireMissile", 2));
-        Build.Set(audio, "enemyFireMine", EffectClips("EnemyFireMine", 1));
-        Build.Set(audio, "enemyTakeBullet", EffectClips("EnemyHitByBullet", 3));
-        Build.Set(audio, "enemyTakeMissle", EffectClips("EnemyHitByMissile", 2));
+        Build.Set(audio, "enemyFireBullet", Build.Clips("EnemyFireBullet", 3, EffectClipLength));
+        Build.Set(audio, "enemyFireMissle", Build.Clips("EnemyFireMissile", 2, EffectClipLength));
+        Build.Set(audio, "enemyFireMine", Build.Clips("EnemyFireMine", 1, EffectClipLength));
+        Build.Set(audio, "enemyTakeBullet", Build.Clips("EnemyHitByBullet", 3, EffectClipLength));
+        Build.Set(audio, "enemyTakeMissle", Build.Clips("EnemyHitByMissile", 2, EffectClipLength));
         Build.Set(audio, "enemyFireLaser", Build.Clip("EnemyFireLaser", 3f));
         Build.Set(audio, "enemyWarmUpLaser", Build.Clip("EnemyLaserWarmUp", 2f));
-        Build.Set(audio, "enemyTakeBulletBlocker", EffectClips("BlockerHitByBullet", 2));
-        Build.Set(audio, "enemyTakeMissleBlocker", EffectClips("BlockerHitByMissile", 2));
-        Build.Set(audio, "enemyKillSounds", EffectClips("EnemyDeath", 3));
-        Build.Set(audio, "enemyRicochet", EffectClips("Ricochet", 2));
-        Build.Set(audio, "enemyExplosionDamage", EffectClips("EnemyExplosion", 2));
-        Build.Set(audio, "enemyThruster", EffectClips("EnemyThruster", 2));
-        Build.Set(audio, "zigZag", EffectClips("EnemyZigZag", 2));
-        Build.Set(audio, "type1Explosion", EffectClips("Type1Explosion", 2));
+        Build.Set(audio, "enemyTakeBulletBlocker", Build.Clips("BlockerHitByBullet", 2, EffectClipLength));
+        Build.Set(audio, "enemyTakeMissleBlocker", Build.Clips("BlockerHitByMissile", 2, EffectClipLength));
+        Build.Set(audio, "enemyKillSounds", Build.Clips("EnemyDeath", 3, EffectClipLength));
+        Build.Set(audio, "enemyRicochet", Build.Clips("Ricochet", 2, EffectClipLength));
+        Build.Set(audio, "enemyExplosionDamage", Build.Clips("EnemyExplosion", 2, EffectClipLength));
+        Build.Set(audio, "enemyThruster", Build.Clips("EnemyThruster", 2, EffectClipLength));
+        Build.Set(audio, "zigZag", Build.Clips("EnemyZigZag", 2, EffectClipLength));
+        Build.Set(audio, "type1Explosion", Build.Clips("Type1Explosion", 2, EffectClipLength));
         Build.Set(audio, "type2Crash", Build.Clip("Type2Crash", EffectClipLength));
         Build.Set(audio, "fireBall", Build.Clip("EnemyFireBall", EffectClipLength));
         Build.Set(audio, "enemyBallKilled", Build.Clip("BallPop", EffectClipLength));
         Build.Set(audio, "mineExplode", Build.Clip("MineExplode", EffectClipLength));
 
-        Build.Set(audio, "bojSound", EffectClips("BuoyHit", 2));
+        Build.Set(audio, "bojSound", Build.Clips("BuoyHit", 2, EffectClipLength));
         Build.Set(audio, "bojFailSound", Build.Clip("BuoyMissed", EffectClipLength));
         Build.Set(audio, "startBeep", Build.Clip("ReadySteadyGoBeep", 3f));
         Build.Set(audio, "thrusterLevelCompleteSound", Build.Clip("ThrusterLevelCompleted", 2f));
@@ -77,18 +77,10 @@ public static partial class ManagerPrefab
         Build.Set(audio, "crashAmbientLoop", Build.Clip("CrashMenuMusic", MusicClipLength));
         Build.Set(audio, "pauseScreenAmbientLoop", Build.Clip("PauseMenuMusic", MusicClipLength));
         Build.Set(audio, "bombGUISoundReady", Build.Clip("BombReady", EffectClipLength));
-        Build.Set(audio, "buyUpgradeSound", EffectClips("BuyUpgrade", 2));
+        Build.Set(audio, "buyUpgradeSound", Build.Clips("BuyUpgrade", 2, EffectClipLength));
         Build.Set(audio, "pickUpCoin", Build.Clip("PickUpCoin", EffectClipLength));
         Build.Set(audio, "buttonClickSound", Build.Clip("ButtonClick", EffectClipLength));
         Build.Set(audio, "onMouseOverSound", Build.Clip("ButtonMouseOver", EffectClipLength));
         return audio;
-    }
-
-    /// <summary>Short sound-effect clips named name1, name2, ...</summary>
-    static AudioClip[] EffectClips(string name, int count, float length = EffectClipLength)
-    {
-        AudioClip[] clips = Build.Clips(name, count);
-        for (int i = 0; i < count; i++) clips[i].length = length;
-        return clips;
     }
 }
