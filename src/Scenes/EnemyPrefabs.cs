@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Owner: combat issue. The enemy prefabs (EnemyHandlerScript.enemyType) and the enemy ammunition
-// prefabs (EnemyAmmunitionManager).
+// The enemy prefabs (EnemyHandlerScript.enemyType) and the enemy ammunition prefabs
+// (EnemyAmmunitionManager).
 public static class EnemyPrefabs
 {
     /// <summary>Table slots (level value N reads [N-1]) of the six formation spawners.</summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: level end issue. The Slutspel (bonus round) object of the level scenes, inactive.
+// The Slutspel (bonus round) object of the level scenes, inactive.
 public static partial class LevelScene
 {
     /// <summary>The bonus HUD (GameScript's bonusObject and bonusScoreLabel): a sibling of the

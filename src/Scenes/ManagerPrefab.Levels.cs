@@ -1,7 +1,7 @@
 using System.Globalization;
 using UnityEngine;
 
-// Owner: combat issue. LevelManagerScript's 23 levels, upgrade costs and completion bonus.
+// LevelManagerScript's 23 levels, upgrade costs and completion bonus.
 public static partial class ManagerPrefab
 {
     /// <summary>

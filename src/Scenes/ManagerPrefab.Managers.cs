@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: start issue. The managers, the navigation wiring, the intro, main menu and loading screens.
+// The managers, the navigation wiring, the intro, main menu and loading screens.
 public static partial class ManagerPrefab
 {
     // The Steam labels sit on the main menu, which is made after the managers: kept here until then.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: menus issue. The settings, controls and credits screens.
+// The settings, controls and credits screens.
 public static partial class ManagerPrefab
 {
     /// <summary>Six rows (Music, Sound, Resolution, Full screen, then Apply and Back side by side,

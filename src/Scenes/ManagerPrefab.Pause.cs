@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: pause issue. The pause screen.
+// The pause screen.
 public static partial class ManagerPrefab
 {
     static ScreenClassScript Pause(GameObject holder, NavigationManagerScript nav)

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: game over issue. The score screen.
+// The score screen of the ScoreEnd scene.
 public static partial class ManagerPrefab
 {
     static ScreenClassScript Score(GameObject holder, NavigationManagerScript nav)

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Owner: level end issue. The upgrade screen.
+// The upgrade screen.
 public static partial class ManagerPrefab
 {
     static ScreenClassScript Upgrade(GameObject holder, NavigationManagerScript nav)
