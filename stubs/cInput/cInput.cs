@@ -2,8 +2,7 @@
 // names (KeyCode names such as "W", "UpArrow", "Mouse0"; names that are not KeyCodes, e.g. joystick axes, read
 // nothing), axes built from two inputs, rebinding by name or by scanning for the next key pressed, and the bindings
 // kept in PlayerPrefs ("cInput_keys", "cInput_axes") on every change and read back by Init().
-// The engine's frame loop calls cInput.UpdateScan() once per frame before scripts' Update; reads also advance it
-// once per frame if it has not run yet.
+// Init hooks cInput.UpdateScan() to the engine's frame loop, once per frame before the scripts' Update.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,14 +29,13 @@ public static class cInput
     static KeyInput scanInput;
     static int scanSlot;
     static int scanStartFrame = -1;
-    static int lastTickFrame = -1;
 
     /// <summary>When false, ChangeKey takes the new key away from any other slot holding it (that slot becomes None).</summary>
     public static bool allowDuplicates = false;
     static bool hooked;
 
     /// <summary>True from ChangeKey(name, slot) until the next allowed key press becomes the binding.</summary>
-    public static bool scanning { get { Tick(); return scanInput != null; } }
+    public static bool scanning { get { return scanInput != null; } }
 
     /// <summary>Clears the table and reads the saved bindings back from PlayerPrefs.</summary>
     public static void Init()
@@ -46,7 +44,7 @@ public static class cInput
         keys.Clear(); keyByName.Clear(); axes.Clear(); axisByName.Clear();
         forbidden.Clear(); reported.Clear();
         scanInput = null;
-        scanStartFrame = lastTickFrame = -1;
+        scanStartFrame = -1;
         allowDuplicates = false;
 
         foreach (string entry in Saved(KeysPref).Split(';'))
@@ -127,14 +125,12 @@ public static class cInput
 
     public static bool GetKey(string name)
     {
-        Tick();
         KeyInput k = FindKey(name);
         return k != null && (Held(k.primary) || Held(k.secondary));
     }
 
     public static bool GetKeyDown(string name)
     {
-        Tick();
         KeyInput k = FindKey(name);
         return k != null && (Down(k.primary) || Down(k.secondary));
     }
@@ -142,7 +138,6 @@ public static class cInput
     /// <summary>The axis value in -1..1, moved toward the pressed direction at sensitivity/s and back to 0 at gravity/s.</summary>
     public static float GetAxis(string name)
     {
-        Tick();
         AxisInput a;
         if (!axisByName.TryGetValue(name, out a))
         {
@@ -168,14 +163,6 @@ public static class cInput
     /// <summary>Once per frame, before scripts' Update: finishes a pending scan and moves the axes.</summary>
     public static void UpdateScan()
     {
-        Tick();
-    }
-
-    static void Tick()
-    {
-        if (Time.frameCount == lastTickFrame) return;
-        lastTickFrame = Time.frameCount;
-
         if (scanInput != null && Time.frameCount != scanStartFrame)
         {
             if (allKeyCodes == null) allKeyCodes = (KeyCode[])Enum.GetValues(typeof(KeyCode));
