@@ -98,10 +98,11 @@ namespace UnityEngine
             foreach (Transform child in new List<Transform>(go.transform.children)) WakeTree(child.gameObject);
         }
 
+        // A clone's objects: none of them was listed while it was being made.
         static void MarkInScene(GameObject go)
         {
             go.inScene = true;
-            if (!objects.Contains(go)) objects.Add(go);
+            objects.Add(go);
             foreach (Transform child in go.transform.children) MarkInScene(child.gameObject);
         }
 
