@@ -60,9 +60,12 @@ public class AnimateResultViewScript : MonoBehaviour
             float tmpScore = endScoreAnimation * tmpF;
             int tmpScoreInt = Mathf.RoundToInt (tmpScore);
             resultScoreLabel.text = tmpScoreInt.ToString();
-            passedTimeAnimatingScore += Time.deltaTime;
+            // A wait spans at least 0.02 s, often more than one frame, so its whole length counts.
+            float waitStart = Time.time;
             yield return new WaitForSeconds (0.02f);
+            passedTimeAnimatingScore += Time.time - waitStart;
         }
+        resultScoreLabel.text = endScoreAnimation.ToString();
     }
 
     void DoneAnimatingResultScreen()

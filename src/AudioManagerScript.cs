@@ -127,6 +127,7 @@ public class AudioManagerScript : MonoBehaviour {
     List<AudioSource> enemyUsedSpeakerList = new List<AudioSource>();
     public List<AudioSource> enemyFreeLaserSpeakerList = new List<AudioSource>();
     public List<AudioSource> enemyUsedLaserSpeakerList = new List<AudioSource>();
+    Dictionary<AudioSource, Type8EnemyScript> laserSpeakerOwners = new Dictionary<AudioSource, Type8EnemyScript>();
 
     [SerializeField] private AudioClip[] enemyFireBullet;
     [SerializeField] private AudioClip[] enemyFireMissle;
@@ -274,7 +275,9 @@ public class AudioManagerScript : MonoBehaviour {
             if (enemyUsedLaserSpeakerList.Count > 0) {
                 for (int i = 0; i < enemyUsedLaserSpeakerList.Count; i++)
                 {
-                    enemyUsedLaserSpeakerList[i].Play();
+                    // A finished speaker is back at time 0; only a paused one resumes.
+                    if (enemyUsedLaserSpeakerList[i].time > 0f)
+                        enemyUsedLaserSpeakerList[i].Play();
                 }
             }
             if(isGameMusicPaused)
@@ -1169,6 +1172,11 @@ public class AudioManagerScript : MonoBehaviour {
                 enemyUsedLaserSpeakerList.RemoveAt(0);
             }
         }
+        // The enemy that had this speaker before lets go of it, so its stop call cannot cut the new sound.
+        Type8EnemyScript previousOwner;
+        if (laserSpeakerOwners.TryGetValue(tempLaserSource, out previousOwner) && previousOwner.myLaserSpeaker == tempLaserSource)
+            previousOwner.myLaserSpeaker = null;
+        laserSpeakerOwners[tempLaserSource] = owner;
         owner.myLaserSpeaker = tempLaserSource;
     }
 

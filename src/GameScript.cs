@@ -325,6 +325,7 @@ public class GameScript : MonoBehaviour
         // Money carries over only when advancing to the next level; a fresh run starts at 0.
         if(!MainManagerScript.Instance.IsNextLevel)
             ScoreManagerScript.Instance.Currency = 0;
+        scoreLabel.text = "$ . " + ScoreManagerScript.Instance.Currency;
 
         ScoreManagerScript.Instance.currentenemiesKilled = 0;
         ScoreManagerScript.Instance.currentDropsCollected = 0;
@@ -527,7 +528,6 @@ public class GameScript : MonoBehaviour
             }
             if(isInSlutspel)
             {
-                elapsedTime += Time.deltaTime;
                 if(elapsedTime >= slutspelTime)
                 {
                     // Clearing the flag first makes EndSlutspel fire only once.

@@ -161,7 +161,7 @@ public class IntroScript : MonoBehaviour {
 
                 case Happening.AnimateOutSecoundElement:
                     melviViaLogo.alpha = 1.0f - passedTime / fadeOutTime;
-                    if (passedTime >= fadeInTime)
+                    if (passedTime >= fadeOutTime)
                     {
                         melviViaLogo.alpha = 0.0f;
                         elementTwo.SetActive(false);
@@ -201,7 +201,7 @@ public class IntroScript : MonoBehaviour {
 
                 case Happening.AnimateOutThirdElement:
                     introText1.alpha = 1.0f - passedTime / fadeOutTime;
-                    if (passedTime >= fadeInTime)
+                    if (passedTime >= fadeOutTime)
                     {
                         introText1.alpha = 0;
                         passedTime = 0.0f;

@@ -624,6 +624,8 @@ public class NavigationControlView : MonoBehaviour
                 isChanging = false;
                 ToggleTimer();
                 ToggleBackCollider();
+                // The key that ended the scan is the new binding, not a confirm of this frame.
+                return;
             }
         }
 

@@ -83,6 +83,7 @@ public class PauseScreenScript : ScreenClassScript
         {
             AudioManagerScript.Instance.PlayOnMouseOver();
         }
+        selector.localPosition = new Vector3(-160, activeButton.transform.localPosition.y - 6, 0);
     }
 
     
@@ -269,7 +270,7 @@ public class PauseScreenScript : ScreenClassScript
         }
 
         passedLitTime += Time.deltaTime;
-        if (passedLitTime >= timeLit)
+        if (passedLitTime >= (isLit ? timeLit : timeUnlit))
         {
             passedLitTime = 0;
             isLit = !isLit;

@@ -85,8 +85,10 @@ public class ResultScreenScript : ScreenClassScript
             int valueInt = Mathf.RoundToInt(valueFloat);
 
             resultScoreLabel.text = valueInt.ToString();
-            passedTimeAnimatingScore += Time.deltaTime;
+            // A wait spans at least 0.02 s, often more than one frame, so its whole length counts.
+            float waitStart = Time.time;
             yield return new WaitForSeconds(0.02f);
+            passedTimeAnimatingScore += Time.time - waitStart;
         }
 
         // The loop exits before the fraction reaches 1, so the exact final value is set here.

@@ -5,7 +5,7 @@ public class SaveAndLoadManager : MonoBehaviour
 
 		static SaveAndLoadManager instance;
 
-		public SaveAndLoadManager Instance
+		public static SaveAndLoadManager Instance
 		{
 				get{
 						return instance;

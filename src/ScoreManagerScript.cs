@@ -83,11 +83,11 @@ public class ScoreManagerScript : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Adds this level's drops to the running total before zeroing them. Kills are zeroed
-		/// without being added.
+		/// Adds this level's kills and drops to the running totals before zeroing them.
 		/// </summary>
 		public void ResetLevelVariables()
 		{
+				enemiesKilledTotal += currentenemiesKilled;
 				currentenemiesKilled = 0;
 				enemiesSpawned = 0;
 				dropsSpawned = 0;
@@ -97,9 +97,8 @@ public class ScoreManagerScript : MonoBehaviour {
 
 		void SetScores()
 		{
-				// Kills are replaced by the current level's count, not summed. Drops are added to
-				// the total.
-				enemiesKilledTotal = currentenemiesKilled;
+				// The current level's kills and drops are added to the totals.
+				enemiesKilledTotal += currentenemiesKilled;
 				dropsCollectedTotal += currentDropsCollected;
 		}
 

@@ -99,6 +99,8 @@ public class ScreenClassScript : MonoBehaviour
 
 		this.elapsedTime = 0.0f;
 
+		animatePositionStart = Vector3.zero;
+
 		switch(nextScreenInFrom)
 		{
 			case (AnimateScreenSide.Bottom):
@@ -118,8 +120,6 @@ public class ScreenClassScript : MonoBehaviour
 				this.gameObject.transform.localPosition = animatePositionStart;
 				break;
 		}
-
-		animatePositionStart = Vector3.zero;
 
 		this.currentState = animateState.AnimatingOUT;
 

@@ -451,7 +451,7 @@ public class SettingsScreenScript : ScreenClassScript
 		SetSelectorPosition();
 
 		passedLitTime += Time.deltaTime;
-		if(passedLitTime >= timeLit)
+		if(passedLitTime >= (isLit ? timeLit : timeUnlit))
 		{
 			passedLitTime = 0;
 			this.isLit = !this.isLit;

@@ -706,7 +706,7 @@ public class SteamLeaderboard : MonoBehaviour
     void CheckAchivement()
     {
         bool hasIt;
-        hasIt = SteamUserStats.GetAchievement("OffTheGround", out hasIt);
+        SteamUserStats.GetAchievement("OffTheGround", out hasIt);
         if (!hasIt)
         {
             Debug.Log("Nope, hang in there soldier!");

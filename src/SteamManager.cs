@@ -207,8 +207,12 @@ class SteamManager : MonoBehaviour {
 	}
 
 	void OnApplicationQuit () {
+		if (!m_bInitialized) {
+			return;
+		}
 
 		SteamAPI.Shutdown ();
+		m_bInitialized = false;
 	}
 
 	void GetUserInfo()
@@ -304,6 +308,8 @@ class SteamManager : MonoBehaviour {
 	{
 
 		bool ret = SteamUserStats.SetStat(statsName, statsValue);
+		if (!ret)
+			Debug.LogError("[Steamworks.NET] SetStat " + statsName + " failed.", this);
 	}
 
 	void ResetAllStats()

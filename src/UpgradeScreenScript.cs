@@ -254,6 +254,9 @@ public class UpgradeScreenScript : ScreenClassScript
         isPopUpActive = true;
 		// Index 4 is the popup NO button, so the popup opens with NO selected.
 		indexCounter = 4;
+		activeButton = popupNOButton;
+		// The exit button leaves its blink with the focus, lit.
+		exitButtonSprite.alpha = 1;
 		SetSelectorPosition();
     }
 
@@ -404,8 +407,7 @@ public class UpgradeScreenScript : ScreenClassScript
 					indexCounter = (i);
 				}
 
-				// The last button is skipped here, because index 3 blinks through exitButtonSprite
-				// rather than through a label.
+				// The last button has no label here, because index 3 blinks through exitButtonSprite.
 				if (i < myButtons.Length-1)
 				{
 					if (myButtons[i] != activeButton)
@@ -413,6 +415,10 @@ public class UpgradeScreenScript : ScreenClassScript
 						// Restores labels that were left at blink-off alpha when focus moved away.
 						myButtonLabels[i].alpha = 1;
 					}
+				}
+				else if (myButtons[i] != activeButton)
+				{
+					exitButtonSprite.alpha = 1;
 				}
 			}
 		}

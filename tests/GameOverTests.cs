@@ -57,7 +57,7 @@ public class GameOverTests
         Assert.Equal(1f, LevelManagerScript.Instance.playerMachinegunLevel);
         Assert.Equal(1f, LevelManagerScript.Instance.playerBombLevel);
         Assert.True(InputManager.Instance.blockWhenKilled);
-        Assert.Equal(5, score.enemiesKilledTotal);
+        Assert.Equal(14, score.enemiesKilledTotal);
         Assert.Equal(5, score.dropsCollectedTotal);
     }
 }

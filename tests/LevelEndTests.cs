@@ -33,7 +33,11 @@ public class LevelEndTests
         Assert.True(Game.Shows("label SlutspelsBonus: 0"));
         Assert.NotEmpty(Object.FindObjectsOfType<BojScript>());
 
-        MainManagerScript.Instance.EndSlutspel();
+        // The round lasts slutspelTime (15 s) of game time.
+        Game.Wait(13.5f);
+        Assert.Equal(gameState.Slutspel, MainManagerScript.Instance.currentGameState);
+        Game.Wait(1f);
+        Assert.Equal(gameState.LevelCompleted, MainManagerScript.Instance.currentGameState);
         int score = ScoreManagerScript.Instance.TargetPractice;
         Assert.True(Game.Shows("label BonusScoreLabel: $ . " + score));
         Game.Wait(7.5f);
@@ -80,11 +84,20 @@ public class LevelEndTests
     public void ExitAsksFirstNoKeepsTheScreenYesReturnsToTheMainMenu()
     {
         Upgrade(0);
-        Game.Click("UpgradeExitButton");
+        // Down to PLAY NEXT, right to EXIT, and Return while its blink is off: the popup opens on
+        // NO, so the next Return closes it, and EXIT shows lit.
+        Game.Press("DownArrow");
+        Game.Wait(0.3f);
+        Game.Press("RightArrow");
+        for (int i = 0; i < 100 && Game.Shows("sprite UpgradeExitSprite"); i++) Game.Wait(0.01f);
+        Game.Press("Return");
         Assert.True(Game.Shows("label UpgradeExitReally: " + LocalizationManager.Instance.upgrades.exitReally.GetPhrase()));
-        Game.Click("UpgradePopupNo");
+        Assert.True(Game.Shows("sprite UpgradeExitSprite"));
+        Game.Wait(0.3f);
+        Game.Press("Return");
         Game.Wait(1f);
         Assert.False(Game.Shows("UpgradeExitReally"));
+        Assert.True(Game.Shows("sprite UpgradeExitSprite"));
         Assert.Equal("Upgrade", Application.loadedLevelName);
         Assert.Equal(currentView.UpgradeView, NavigationManagerScript.Instance.MyCurrentView);
 

@@ -74,6 +74,14 @@ public class MenuTests
         Game.Click("ControlsBackButton");
         Game.Wait(1.2f);
         Assert.Equal(currentView.MainView, View);
+
+        // Return taken as the new key confirms nothing: the rebind does not start again.
+        Open(2);
+        Game.Press("Return");
+        Game.Wait(0.4f);
+        Game.Press("Return");
+        Game.Wait(0.5f);
+        Assert.Equal("Return", Game.Text("ControlsRowForwardKey"));
     }
 
     [Fact]

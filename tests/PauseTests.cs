@@ -52,6 +52,8 @@ public class PauseTests
         Game.Wait(0.35f);
         Game.Press("DownArrow");
         Game.Wait(0.35f);
+        // The selector follows the choice to SETTINGS.
+        Assert.Equal(GameObject.Find("PauseSettingsButton").transform.localPosition.y - 6, GameObject.Find("PauseSelector").transform.localPosition.y);
         Game.Press("Return");
         Game.Wait(1.1f);
         Assert.Equal(currentView.SettingView, View);

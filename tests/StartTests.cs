@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Steamworks;
 using UnityEngine;
@@ -13,8 +14,13 @@ public class StartTests
     [Fact]
     public void IntroShowsLogosThenTextsAndEscapeSkipsToTheMainMenuWithItsMusic()
     {
-        Game.Start();
-        Game.Wait(1f);
+        List<string> log = new List<string>();
+        System.Action<string> output = Debug.Output;
+        Debug.Output = log.Add;
+        try { Game.Start(); Game.Wait(1f); }
+        finally { Debug.Output = output; }
+        // No listener of the volume events is there yet when the audio manager starts.
+        Assert.DoesNotContain(log, l => l.StartsWith("Error"));
         Assert.True(Game.Shows("sprite PrinoRenLogo"));
         Game.Wait(2f);
         Assert.True(Game.Shows("sprite MelviViaLogo"));
