@@ -31,6 +31,7 @@ public class EnemyMineScript : MonoBehaviour
 	{
 		this.passedDelayTime = 0f;
 		this.isDelay = true;
+		this.health = 100;
 		this.transform.parent = null;
 		
 		this.startPos = new Vector3(this.transform.position.x, this.transform.position.y, 0f);

@@ -219,6 +219,30 @@ public class CombatTests
         Assert.False(mine.inGame);
     }
 
+    /// <summary>A mine destroyed once and drawn again from the pool takes five bullets again.</summary>
+    [Fact]
+    public void AMineDrawnAgainFromThePoolHasItsFullHealth()
+    {
+        Play();
+        AmmunitionManager ammunition = AmmunitionManager.Instance;
+        EnemyMineScript mine = Shots.enemyMinesList[0];
+        for (int run = 0; run < 2; run++)
+        {
+            Shots.enemyMinesList.Remove(mine);
+            mine.transform.position = new Vector3(0f, 10.5f, 0f);
+            mine.DeployMine();
+            At(ammunition.playerBulletsList, mine.transform);
+            Game.Wait(0.01f);
+            Assert.Equal(80, mine.health);
+            At(ammunition.playerMisslesList, mine.transform).FireMissle(true);
+            Game.Wait(0.01f);
+            At(ammunition.playerMisslesList, mine.transform).FireMissle(true);
+            Game.Wait(0.01f);
+            Assert.False(mine.inGame);
+            Assert.Contains(mine, Shots.enemyMinesList);
+        }
+    }
+
     /// <summary>Each queued unit goes out when the counter runs out, the counter then restarting
     /// at that unit's own delay; every table is parallel and names only prefabs that exist.</summary>
     [Fact]
