@@ -145,6 +145,7 @@ public class Type2EnemyScript : EnemyClassScript {
 
 		b_ingame = true;
 		flyingIn = true;
+		gameBehave = false;
 		enemyEngine.pitch = Random.Range(0.9f, 1.1f);
 		originalVolume = AudioManagerScript.Instance.soundsVolume;
 		enemyEngine.volume = 0f;
@@ -262,6 +263,8 @@ public class Type2EnemyScript : EnemyClassScript {
 					duration = moveSpeed * localSpeedFactor / tempDist;
 					elapsedTime = 0f;
 					smallPause = true;
+					passedSmallPauseTime = 0f;
+					bigPausePassedTime = 0f;
 					gameBehave = true;
 				}
 			}

@@ -243,6 +243,26 @@ public class CombatTests
         }
     }
 
+    /// <summary>A fighter (type 2) sent in again, during its climb or once it dives, flies in from
+    /// its new start, then pauses, fires and climbs for 2 s before it dives, as on its first run.</summary>
+    [Fact]
+    public void AFighterSentInAgainFliesInThenPausesAndClimbsAsOnItsFirstRun()
+    {
+        Play();
+        EnemyClassScript fighter = Enemy(2, new Vector3(0f, 12f, 0f));
+        fighter.EngageBattle();
+        Game.Wait(1.5f);
+        fighter.EngageBattle();
+        Game.Wait(0.05f);
+        Assert.True(fighter.transform.localPosition.y > 50f);
+
+        Assert.True(WaitFor(() => fighter.transform.localPosition.y < -400f, 5f));
+        fighter.EngageBattle();
+        Game.Wait(1.6f);
+        Assert.True(fighter != null);
+        Assert.InRange(fighter.transform.localPosition.y, -200f, -100f);
+    }
+
     /// <summary>Each queued unit goes out when the counter runs out, the counter then restarting
     /// at that unit's own delay; every table is parallel and names only prefabs that exist.</summary>
     [Fact]
