@@ -60,13 +60,13 @@ public class FormationSpawnerType7 : EnemyClassScript {
 			float offset = 0;
 			switch (side) {
 			case ForceSide.Left: offset = 60; break;
-			case ForceSide.Center: if(startPos.x >= 0)
+			case ForceSide.Center: if(spritePosition.x >= 0)
 				{offset = -60;}
 				else
 				{offset = 60;}
 				break;
 			case ForceSide.Right: offset = -60; break;
-			case ForceSide.None: if(startPos.x >= 0)
+			case ForceSide.None: if(spritePosition.x >= 0)
 				{ offset = -60; }
 				else
 				{ offset = 60;}

@@ -55,7 +55,7 @@ public class Type7EnemyScript : EnemyClassScript{
 		// Outside these two states the unit leaves instead of joining the formation.
 		if(MainManagerScript.Instance.currentGameState != gameState.GameOver && MainManagerScript.Instance.currentGameState != gameState.Slutspel){
 			if(side == ForceSide.Center || side == ForceSide.None){
-				turnLeft = startPos.x < 0 ? false : true;
+				turnLeft = startPosIN.x < 0 ? false : true;
 			} else{
 				turnLeft = side == ForceSide.Right ? true : false;
 			}

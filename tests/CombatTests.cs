@@ -53,6 +53,21 @@ public class CombatTests
         return enemy;
     }
 
+    /// <summary>A formation of the handler's table sent in from the given side, its random draws
+    /// starting from the first seed for which firstDraw holds.</summary>
+    static EnemyClassScript Formation(int number, ForceSide side, Func<bool> firstDraw)
+    {
+        GameObject go = (GameObject)Object.Instantiate(EnemyHandlerScript.instance.enemyType[number - 1]);
+        go.transform.parent = EnemyHandlerScript.instance.transform;
+        EnemyClassScript formation = go.GetComponent<EnemyClassScript>();
+        formation.side = side;
+        int seed = 0;
+        do UnityEngine.Random.InitState(++seed); while (!firstDraw());
+        UnityEngine.Random.InitState(seed);
+        formation.EngageBattle();
+        return formation;
+    }
+
     [Fact]
     public void AWaveFromTheLevelTableEntersMovesDownAndShoots()
     {
@@ -261,6 +276,20 @@ public class CombatTests
         Game.Wait(1.6f);
         Assert.True(fighter != null);
         Assert.InRange(fighter.transform.localPosition.y, -200f, -100f);
+    }
+
+    /// <summary>A kamikaze row (type 7) from left of the middle bends right, toward the middle.</summary>
+    [Fact]
+    public void AKamikazeRowLeftOfTheMiddleBendsTowardIt()
+    {
+        Play();
+        EnemyClassScript row = Formation(15, ForceSide.Center, () => UnityEngine.Random.Range(-300, 300) < -100);
+        EnemyClassScript first = row.myFormationMembers[0];
+        Game.Wait(0.2f);
+        float x = first.transform.localPosition.x;
+        Assert.True(x < -100f);
+        Game.Wait(3f);
+        Assert.True(first.transform.localPosition.x > x);
     }
 
     /// <summary>Each queued unit goes out when the counter runs out, the counter then restarting
