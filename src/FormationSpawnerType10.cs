@@ -94,7 +94,7 @@ public class FormationSpawnerType10 : EnemyClassScript {
 				switch (enemyDirection) {
 				case 0: StartCoroutine(SendInUnit(i, startPos + new Vector3(i*200,0,0), endPos+ new Vector3(i*200,0,0), enemyRotation)); break;
 				case 1: StartCoroutine(SendInUnit(i, startPos + new Vector3(i*200,0,0), endPos+ new Vector3(i*200,0,0), enemyRotation)); break;
-				case 2: StartCoroutine(SendInUnit(i, startPos - new Vector3(i*-200,0,0), endPos- new Vector3(i*-200,0,0), enemyRotation)); break;
+				case 2: StartCoroutine(SendInUnit(i, startPos + new Vector3(i*-200,0,0), endPos+ new Vector3(i*-200,0,0), enemyRotation)); break;
 				}
 				break;
 			}

@@ -292,6 +292,19 @@ public class CombatTests
         Assert.True(first.transform.localPosition.x > x);
     }
 
+    /// <summary>A row of turret craft (type 10) sent from the right steps 200 left, toward the
+    /// middle, for each member, whether its side is Right or drawn for None.</summary>
+    [Fact]
+    public void ARowOfTurretCraftFromTheRightStepsTowardTheMiddle()
+    {
+        Play();
+        EnemyClassScript row = Formation(16, ForceSide.None, () => UnityEngine.Random.Range(0, 3) == 2);
+        Game.Wait(1.1f);
+        Vector3 first = row.myFormationMembers[0].transform.localPosition, second = row.myFormationMembers[1].transform.localPosition;
+        Assert.True(first.x >= 500f);
+        Assert.Equal(first.x - 200f, second.x, 1);
+    }
+
     /// <summary>Each queued unit goes out when the counter runs out, the counter then restarting
     /// at that unit's own delay; every table is parallel and names only prefabs that exist.</summary>
     [Fact]
