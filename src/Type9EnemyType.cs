@@ -107,7 +107,7 @@ public class Type9EnemyType : EnemyClassScript{
 	/// </summary>
 	void Shoot(){
 		mySprite.spriteName = "Type9TexM";
-		if(EnemyAmmunitionManager.Instance.enemyMisslesList.Count > 2){
+		if(EnemyAmmunitionManager.Instance.enemyBulletsList.Count > 2){
 			for(int i = 0; i < myMisslieTurrets.Length; i++){
 				
 				myBullet = EnemyAmmunitionManager.Instance.enemyBulletsList[0];
@@ -150,6 +150,7 @@ public class Type9EnemyType : EnemyClassScript{
 		// Below the bottom anchor the unit despawns.
 		if(transform.position.y < EnemyHandlerScript.instance.bottomRightAnchor.position.y){
 			DeSpawnMe();
+			return;
 		}
 		startPos = transform.localPosition;
 		// Next leg: a random x across the screen width, 100 units lower.

@@ -305,6 +305,24 @@ public class CombatTests
         Assert.Equal(first.x - 200f, second.x, 1);
     }
 
+    /// <summary>A gunship (type 9) arriving while the enemy bullets are all taken still fires its
+    /// ball, and after its pause takes its next leg, 100 lower.</summary>
+    [Fact]
+    public void AGunshipWithNoBulletsPooledFiresItsBallAndMovesOn()
+    {
+        Play();
+        EnemyClassScript gunship = Enemy(9, new Vector3(0f, 12f, 0f));
+        int balls = Shots.enemyBallProjectileList.Count;
+        gunship.EngageBattle();
+        Assert.True(WaitFor(() =>
+        {
+            Shots.enemyBulletsList.Clear();
+            return Shots.enemyBallProjectileList.Count < balls;
+        }, 2f));
+        Game.Wait(2f);
+        Assert.True(gunship.transform.localPosition.y < -5f);
+    }
+
     /// <summary>Each queued unit goes out when the counter runs out, the counter then restarting
     /// at that unit's own delay; every table is parallel and names only prefabs that exist.</summary>
     [Fact]
