@@ -310,7 +310,7 @@ public class BojScript : MonoBehaviour {
 		// The enemy state leaves the flare colour unchanged.
 		switch (currentState) {
 		case activeState.neutral:
-			flareRenderer.material.SetColor("_FlareColor", enemyColor);
+			flareRenderer.material.SetColor("_FlareColor", neutralColor);
 			break;
 			
 		case activeState.player:
