@@ -88,7 +88,7 @@ public class LaserBeamScript : MonoBehaviour
 	public void SetInActive()
 	{
 
-		flare.material.SetColor("_FlareColor", startChargeFlareColor);
+		flare.material.SetColor("_FlareColor", startColor);
 
 		laserBeam.SetActive(false);
 		laserCollider.enabled = false;
@@ -105,6 +105,8 @@ public class LaserBeamScript : MonoBehaviour
 	public void StopEmitLaser()
 	{
 		isActive = false;
+		isBlinking = false;
+		chargeSpriteAnimation.gameObject.SetActive(false);
 		SetInActive();
 	}
 

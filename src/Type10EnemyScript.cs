@@ -101,6 +101,7 @@ private void Shoot () {
 		AudioManagerScript.Instance.PlayEnemySound(EnemySound.BallPop);
 		passedFireLightTime = 0;
 		isLit = true;
+		lightFire.enabled = true;
 	}
 }
 
@@ -143,6 +144,7 @@ public override void OnTriggerEnter (Collider coll){
             {
                 isLit = false;
                 passedFireLightTime = 0;
+                lightFire.enabled = false;
             }
         }
         if (isPaused) {

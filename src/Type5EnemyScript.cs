@@ -355,9 +355,8 @@ public class Type5EnemyScript : EnemyClassScript {
 			
 			passedLitTime	= 0f;
 			isLit			= true;
-			
+			AudioManagerScript.Instance.PlayEnemySound(EnemySound.FireMissle);
 		}
-		AudioManagerScript.Instance.PlayEnemySound(EnemySound.FireMissle);
 		
 		currentShot	= shootType.FirstRow;
 	}

@@ -269,13 +269,15 @@ public static class EnemyPrefabs
         return go;
     }
 
-    /// <summary>The turret craft aiming balls at the player.</summary>
+    /// <summary>The turret craft aiming balls at the player; its fire light is off between shots.</summary>
     static GameObject Type10()
     {
         Type10EnemyScript e = Enemy<Type10EnemyScript>("EnemyType10", "Type10Tex", 200, 20);
         Box(e.gameObject, 150f, 150f);
         e.myTurret = Build.Go("Turret", e.gameObject, 0f, 40f);
-        Build.Set(e, "lightFire", Build.Add<Light>(Build.Go("FireLight", e.gameObject)));
+        Light light = Build.Add<Light>(Build.Go("FireLight", e.gameObject));
+        light.enabled = false;
+        Build.Set(e, "lightFire", light);
         return e.gameObject;
     }
 
