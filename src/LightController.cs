@@ -25,7 +25,7 @@ public class LightController : MonoBehaviour {
 
     private void ReturnToSender()
     {
-
+        LightManager.Instance.ReturnLight(this);
     }
 
     private void Update()

@@ -49,12 +49,13 @@ public class LightManager : MonoBehaviour {
 
     // Use this for initialization
     /// <summary>
-    /// Assigns the reference to itself.
+    /// Assigns the reference to itself and pools the lights.
     /// </summary>
     void Awake()
     {
         // This is assigned to the public reference so other classes can call it
         instance = this;
+        PoolLights();
     }
 
     // Private methods

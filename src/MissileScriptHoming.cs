@@ -147,6 +147,7 @@ public class MissileScriptHoming : MonoBehaviour
 		if(isGamePaused || !inGame)
 			return;
 
+		passedLifeTime += Time.deltaTime;
 		if(passedLifeTime >= lifeTime)
 		{
 			Explode();
@@ -171,10 +172,10 @@ public class MissileScriptHoming : MonoBehaviour
 			// Uses turnSpeed when the target lies to the left and -turnSpeed when it lies to the
 			// right.
 			currentTurnSpeed = (transform.position.x > target.transform.position.x) ? turnSpeed : -turnSpeed;
-			Vector3 currentDir = looker.TransformDirection(Vector3.forward);
-			// toOther is not normalised, so dotprod grows with the distance to the target as well
-			// as with the angle.
-			Vector3 toOther = target.position - transform.position;
+			Vector3 currentDir = transform.TransformDirection(Vector3.up);
+			// Both vectors are unit length, so dotprod is the cosine of the angle between the
+			// heading and the target.
+			Vector3 toOther = (target.position - transform.position).normalized;
 			float dotprod = Vector3.Dot(currentDir, toOther);
 			Debug.Log(dotprod);
 

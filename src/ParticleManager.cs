@@ -233,9 +233,8 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						// Picks prefabs in turn from all but the last one. With 3 prefabs, i =
-						// 0,1,2,3 picks 0,1,0,1.
-						int rando = i % (smallExplosionPrefabs.Length - 1);
+						// Picks prefabs in turn. With 3 prefabs, i = 0,1,2,3 picks 0,1,2,0.
+						int rando = i % smallExplosionPrefabs.Length;
 						// New copies are created far out at (5000,5000,5000). They stay there
 						// until requested, because the grow methods never reset localPosition.
 						GameObject part = GameObject.Instantiate( smallExplosionPrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
@@ -252,7 +251,7 @@ public class ParticleManager : MonoBehaviour
 				for( int i = 0; i < antal; i++ )
 				{
 
-						int rando = i % (largeExplosionPrefabs.Length - 1);
+						int rando = i % largeExplosionPrefabs.Length;
 						GameObject part = GameObject.Instantiate( largeExplosionPrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
@@ -266,7 +265,7 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						int rando = i % (powExplosionPrefabs.Length - 1);
+						int rando = i % powExplosionPrefabs.Length;
 						GameObject part = GameObject.Instantiate( powExplosionPrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
@@ -280,7 +279,7 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						int rando = i % (smokeParticlePrefabs.Length - 1);
+						int rando = i % smokeParticlePrefabs.Length;
 						GameObject part = GameObject.Instantiate( smokeParticlePrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
@@ -294,7 +293,7 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						int rando = i % (sparkParticlePrefabs.Length - 1);
+						int rando = i % sparkParticlePrefabs.Length;
 						GameObject part = GameObject.Instantiate( sparkParticlePrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;

@@ -348,4 +348,71 @@ public class CombatTests
             Assert.All(level.enemyType, n => Assert.NotNull(handler.enemyType[n - 1]));
         }
     }
+
+    /// <summary>The two explosion lights are pooled at the start: each request moves a free one
+    /// to the explosion, and a light is free again once its flash (0.2 s) is over.</summary>
+    [Fact]
+    public void ExplosionsTakeTheirLightsFromThePoolAndEachLightReturnsAfterItsFlash()
+    {
+        Play();
+        Transform first = GameObject.Find("ExplosionLight1").transform, second = GameObject.Find("ExplosionLight2").transform;
+        Vector3 a = new Vector3(-1f, 10f, 0f), b = new Vector3(1f, 10f, 0f), c = new Vector3(0f, 10.5f, 0f);
+        LightManager.Instance.GetLight(a);
+        LightManager.Instance.GetLight(b);
+        LightManager.Instance.GetLight(c);
+        Assert.Equal(a, first.position);
+        Assert.Equal(b, second.position);
+        Game.Wait(0.3f);
+        LightManager.Instance.GetLight(c);
+        Assert.Equal(c, first.position);
+    }
+
+    /// <summary>With a single prefab of a kind assigned, a pool that runs low still grows, and
+    /// the next request plays one of the new copies.</summary>
+    [Theory]
+    [InlineData(ParticleType.SmallExplosion, "smallExplosionPrefabs")]
+    [InlineData(ParticleType.LargeExplosion, "largeExplosionPrefabs")]
+    [InlineData(ParticleType.Pow, "powExplosionPrefabs")]
+    [InlineData(ParticleType.Smoke, "smokeParticlePrefabs")]
+    [InlineData(ParticleType.Spark, "sparkParticlePrefabs")]
+    public void AnEffectPoolWithOnePrefabGrowsWhenItRunsLow(ParticleType type, string prefabs)
+    {
+        Play();
+        Func<ParticleScript[]> effects = () => Array.FindAll(Object.FindObjectsOfType<ParticleScript>(), p => p.myParticleType == type);
+        Build.Set(ParticleManager.Instance, prefabs, new[] { effects()[0].gameObject });
+        int pooled = effects().Length;
+        for (int i = 0; i < 20 && effects().Length == pooled; i++) ParticleManager.Instance.GetExplosionParticle(type, Plane.position, false);
+        Assert.True(effects().Length > pooled);
+        Vector3 at = new Vector3(0.5f, 10.5f, 0f);
+        ParticleManager.Instance.GetExplosionParticle(type, at, false);
+        Assert.Contains(effects(), p => p.transform.position.x == at.x);
+    }
+
+    /// <summary>A homing missile flies straight for 0.3 s, then turns toward its target (here an
+    /// enemy 2.5 above it, a little to the right); one fired with no target, that misses
+    /// everything, returns to the pool when its 3 s of life are over.</summary>
+    [Fact]
+    public void AHomingMissileTurnsTowardItsTargetAndOneThatMissesReturnsAfterItsLifetime()
+    {
+        Play();
+        List<MissileScriptHoming> homing = AmmunitionManager.Instance.playerHomingList;
+        MissileScriptHoming astray = At(homing, Plane);
+        astray.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+        astray.FireMissle(true);
+
+        Assert.True(WaitFor(() => EnemyHandlerScript.instance.currentAvailableEnemies.Count == 1, 3.2f));
+        Transform target = EnemyHandlerScript.instance.currentAvailableEnemies[0].transform;
+        Game.Wait(0.2f);
+        MissileScriptHoming missile = At(homing, target);
+        missile.transform.position = target.position + new Vector3(-0.5f, -2.5f, 0f);
+        missile.transform.rotation = Quaternion.identity;
+        missile.FireMissle(false);
+        Game.Wait(0.4f);
+        Assert.True(missile.transform.up.x > 0.1f);
+
+        Assert.True(astray.inGame);
+        Game.Wait(3f);
+        Assert.False(astray.inGame);
+        Assert.Contains(astray, homing);
+    }
 }
