@@ -398,7 +398,7 @@ public class PlayerScript : MonoBehaviour {
     airplaneSprite.width = 240;
     airplaneSprite.height = 240;
     taxIndex = 0;
-    // Only the first leg picks between the day and night point arrays.
+    // Level1Dag takes the day points, and every other scene the night points, on every leg.
     taxStartPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex] : taxInPositionNight[taxIndex];
     taxEndPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex + 1] : taxInPositionNight[taxIndex + 1];
     // taxInTimes[i + 1] is the duration of the leg that ends at point i + 1, so index 0 is never
@@ -414,13 +414,13 @@ public class PlayerScript : MonoBehaviour {
   void NextTaxInPosition() {
     // This stops after the leg that ends at the last point. With 3 points, the legs are 0->1 and
     // 1->2.
-    if(taxIndex + 1 >= taxInPositions.Length-1) {
+    if(taxIndex + 1 >= (MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions : taxInPositionNight).Length-1) {
       isTaxingIn = false;
       return;
     }
     taxIndex++;
-    taxStartPosition = taxInPositions[taxIndex];
-    taxEndPosition = taxInPositions[taxIndex + 1];
+    taxStartPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex] : taxInPositionNight[taxIndex];
+    taxEndPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex + 1] : taxInPositionNight[taxIndex + 1];
     taxinPartTime = taxInTimes[taxIndex + 1];
     taxinPassedTime = 0f;
     taxLerpValue = 0f;

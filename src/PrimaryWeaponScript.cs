@@ -151,7 +151,7 @@ public class PrimaryWeaponScript : MonoBehaviour
 
 	/// <summary>
 	/// Each flare ramps in over litTime and back out over the same time, so one flash lasts about
-	/// 0.08 s. Reaching the end of a phase returns, which ends this frame's update.
+	/// 0.08 s. The fade-out starts on the frame after the fade-in ends.
 	/// </summary>
 	private void Update()
 	{
@@ -170,10 +170,9 @@ public class PrimaryWeaponScript : MonoBehaviour
 					this.leftLightIn = false;
 					this.leftLightOut = true;
 					this.passedLitTimeLeft = 0f;
-					return;
 				}
 			}
-			if(this.leftLightOut)
+			else if(this.leftLightOut)
 			{
 				this.passedLitTimeLeft += Time.deltaTime;
 				this.lerpValueLeft = this.passedLitTimeLeft / this.litTimeLeft;
@@ -186,7 +185,6 @@ public class PrimaryWeaponScript : MonoBehaviour
 					this.isLitLeft = false;
 					this.leftLightOut = false;
 					this.passedLitTimeLeft = 0f;
-					return;
 				}
 			}
 		}
@@ -206,10 +204,9 @@ public class PrimaryWeaponScript : MonoBehaviour
 					this.rightLightIn = false;
 					this.passedLitTimeRight = 0f;
 					this.rightLightOut = true;
-					return;
 				}
 			}
-			if(this.rightLightOut)
+			else if(this.rightLightOut)
 			{
 				this.passedLitTimeRight += Time.deltaTime;
 				this.lerpValueRight = this.passedLitTimeRight / this.litTimeRight;
@@ -221,7 +218,6 @@ public class PrimaryWeaponScript : MonoBehaviour
 					this.isLitRight = false;
 					this.rightLightOut = false;
 					this.passedLitTimeRight = 0f;
-					return;
 				}
 			}
 		}
@@ -246,12 +242,12 @@ public class PrimaryWeaponScript : MonoBehaviour
 		if(AmmunitionManager.Instance.playerBulletsList.Count > 2)
 		{
 			// leftBullet is toggled before use, so the first shot fires from activeTurrets[0].
-			// Right-side shots use activeTurrets[1].
+			// Right-side shots use activeTurrets[1], or [0] when only one turret is active.
 			this.leftBullet = !this.leftBullet;
 			
 			this.bulletToBeFired = AmmunitionManager.Instance.playerBulletsList[0];
 			AmmunitionManager.Instance.playerBulletsList.RemoveAt(0);
-			this.bulletToBeFired.transform.position = this.activeTurrets[leftBullet ? 0 : 1].transform.position;
+			this.bulletToBeFired.transform.position = this.activeTurrets[leftBullet || this.activeTurrets.Count == 1 ? 0 : 1].transform.position;
 			this.bulletToBeFired.bulletSide = leftBullet ? BulletScript.Side.Left : BulletScript.Side.Right;
 			this.bulletToBeFired.FireBullet();
 			
@@ -316,6 +312,7 @@ public class PrimaryWeaponScript : MonoBehaviour
 		PlayerScript.Instance.StartRightShell(Time.time);
 		this.passedLitTimeRight = 0f;
 		this.rightLightIn = true;
+		this.rightLightOut = false;
 		this.isLitRight = true;
 	}
 	
@@ -324,6 +321,7 @@ public class PrimaryWeaponScript : MonoBehaviour
 		PlayerScript.Instance.StartLeftShell(Time.time);
 		this.passedLitTimeLeft = 0f;
 		this.leftLightIn = true;
+		this.leftLightOut = false;
 		this.isLitLeft = true;
 	}
 }

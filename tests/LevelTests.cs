@@ -7,7 +7,7 @@ public class LevelTests
 {
     /// <summary>A new run started from the main menu (what the loading screen calls at its end),
     /// at the given level; with steer, waited until the plane has dropped and can be flown.</summary>
-    static void Play(bool steer, int level = 1)
+    static void Play(bool steer, int level = 1, int turrets = 2)
     {
         Game.Start();
         Random.InitState(1);
@@ -16,7 +16,9 @@ public class LevelTests
         MainManagerScript.Instance.PlayerHealth = 100;
         Build.Set(MainManagerScript.Instance, "currentLevel", level);
         MainManagerScript.Instance.StartGame();
-        Game.Wait(steer ? 5.7f : 0.02f);
+        Game.Wait(0.01f);
+        PrimaryWeaponScript.instance.numberOfTurrets = turrets;
+        Game.Wait(steer ? 5.7f : 0.01f);
     }
 
     static UISprite Sprite(string name) { return GameObject.Find(name).GetComponent<UISprite>(); }
@@ -85,6 +87,18 @@ public class LevelTests
         Assert.Equal(16, AmmunitionManager.Instance.playerMisslesList.Count);
     }
 
+    /// <summary>With one turret in use, both the left and the right shot leave from the centre.</summary>
+    [Fact]
+    public void WithOneTurretBothSidesFireFromTheCentre()
+    {
+        Play(true, turrets: 1);
+        Game.Do("down Mouse0");
+        Game.Wait(0.2f);
+        Game.Do("up Mouse0");
+        float centre = GameObject.Find("TurretCenter").transform.position.x;
+        Assert.Contains(Object.FindObjectsOfType<BulletScript>(), b => b.inGame && b.bulletSide == BulletScript.Side.Right && b.transform.position.x == centre);
+    }
+
     [Fact]
     public void SpaceDropsTheBombWithShockwaveFlashAndShakeAndTheGaugeRefillsBeforeTheNextOne()
     {
@@ -118,6 +132,17 @@ public class LevelTests
         Assert.Equal(scene, Application.loadedLevelName);
         Assert.Equal(lut, Object.FindObjectOfType<AmplifyColorEffect>().LutTexture.name);
         Assert.Equal(LevelManagerScript.Instance.myLevels[table].enemyType, EnemyHandlerScript.instance.enemyIndexToSpawnList.ToArray());
+    }
+
+    /// <summary>At night every leg of the taxi-in follows the night points (here a route whose
+    /// last point lies off the day route).</summary>
+    [Fact]
+    public void AtNightTheTaxiInFollowsTheNightPointsOnEveryLeg()
+    {
+        Play(false, 2);
+        Build.Set(PlayerScript.Instance, "taxInPositionNight", new[] { new Vector3(-250f, -760f, 0f), new Vector3(0f, -560f, 0f), new Vector3(250f, -350f, 0f) });
+        Game.Wait(3f);
+        Assert.Equal(250f, X);
     }
 
     /// <summary>The gun level takes the fire interval from 0.15 s toward 0.04 s, the bomb level the
