@@ -151,9 +151,10 @@ public class CashDrop : MonoBehaviour {
 		// The name must match exactly. taken stops a second contact from counting the coin again.
 		if (coll.gameObject.name == "Player" && !taken) 
 		{
-			// Stopping the blink keeps it from overwriting alpha and flare colour during the
-			// pickup effect.
+			// Stopping the blink, and the wait before it, keeps it from overwriting alpha and flare
+			// colour during the pickup effect.
 			isFading = false;
+			isBeforeBlink = false;
 			taken = true;
 
 			ScoreManagerScript.Instance.currentDropsCollected++;

@@ -162,6 +162,9 @@ public class CashDropManager : MonoBehaviour
     /// <returns></returns>
     private IEnumerator CreateDrop(float timeIN)
     {
+        // Wait for appropriate cycle
+        yield return new WaitForSeconds(timeIN);       
+
         // Create a cashdrop 
         GameObject G = Instantiate(CashDropPrefab, Vector3.one * 3000, Quaternion.identity) as GameObject;
 
@@ -182,8 +185,5 @@ public class CashDropManager : MonoBehaviour
 
         // Dactivate it            
         tempCashDrop.gameObject.SetActive(false);
-
-        // Wait for appropriate cycle
-        yield return new WaitForSeconds(timeIN);       
     }
 }

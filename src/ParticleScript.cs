@@ -53,6 +53,7 @@ public class ParticleScript : MonoBehaviour
                 // Undoes the drift before the instance is reused.
                 ParticleManager.Instance.ReturnParticle(gameObject, myParticleType);
                 StopAnimation();
+                return;
             }
 
             // Sparks never drift. Others move moveSpeed units per second, e.g. 0.01 per second.

@@ -96,12 +96,6 @@ public class SecondaryWeaponScript : MonoBehaviour
 
 		if(this.isBombing)
 		{
-			// While bombing, flashPassedTime also advances in the isFlashing block below, so it
-			// gains two frame times per frame. With flashTargetTime at 0.2, the flash ends after
-			// about 0.1 s.
-			this.flashPassedTime += Time.deltaTime;
-			this.flashLerp = this.flashPassedTime / this.flashTargetTime;
-			
 			this.shockWave1.transform.position = this.bombCenter;
 			
 			switch(this.stateOfBomb)
