@@ -39,6 +39,8 @@ public class NavigationManagerScript : MonoBehaviour
 	private ScreenClassScript introScreen;
 	[SerializeField]
 	private ScreenClassScript scoreScreen;
+	[SerializeField]
+	private ScreenClassScript highScoreScreen;
 	
 	//Animationclip
 	private GameObject menuToAnimateIN;
@@ -239,6 +241,9 @@ public class NavigationManagerScript : MonoBehaviour
 		case currentView.CreditsView:
 			SetCreditsView();
 			break;
+		case currentView.HighScoreView:
+			SetHighScoreView();
+			break;
 		
 		default:
 			break;
@@ -283,6 +288,9 @@ public class NavigationManagerScript : MonoBehaviour
 			case currentView.CreditsView : 
 				animateOutSide = creditsScreen.animateInFromSide; 
 				break;
+			case currentView.HighScoreView : 
+				animateOutSide = highScoreScreen.animateInFromSide; 
+				break;
 		}
 		
 		switch(MyCurrentView)
@@ -313,6 +321,9 @@ public class NavigationManagerScript : MonoBehaviour
 					break;
 			case currentView.CreditsView : 
 					creditsScreen.animateOUT(animateOutSide); 
+					break;
+			case currentView.HighScoreView : 
+					highScoreScreen.animateOUT(animateOutSide); 
 					break;
 		}
 			
@@ -411,6 +422,12 @@ public class NavigationManagerScript : MonoBehaviour
 	{
 		MyCurrentView = currentView.CreditsView;
 		creditsScreen.animateIN();
+	}
+
+	private void SetHighScoreView()
+	{
+		MyCurrentView = currentView.HighScoreView;
+		highScoreScreen.animateIN();
 	}
 	
 	private void SetUpgradeView()

@@ -98,6 +98,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void HighScore_ItsScreenSlidesInAndBackReturnsToTheMainMenu()
+    {
+        Game.Menu();
+        NavigationManagerScript.Instance.HighScoreButtonPressed();
+        Game.Wait(1.2f);
+        Assert.Equal(ScreenClassScript.animateState.Active, Object.FindObjectOfType<HighScoreScreenScript>().currentState);
+        Game.Click("HighScoreBackButton");
+        Game.Wait(1.2f);
+        Assert.Equal(currentView.MainView, View);
+    }
+
+    [Fact]
     public void Volume_TenStepsFromZeroReachAHundredTheNextWrapsAndNoneCountWhileLeaving()
     {
         Open(1);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The settings, controls and credits screens.
+// The settings, controls, credits and high score screens.
 public static partial class ManagerPrefab
 {
     /// <summary>Six rows (Music, Sound, Resolution, Full screen, then Apply and Back side by side,
@@ -100,6 +100,14 @@ public static partial class ManagerPrefab
         Build.Set(screen, "backLabel", Build.Label(back.gameObject, "CreditsBackLabel"));
         Build.Set(screen, "timeLit", 0.4f);
         Build.Set(screen, "timeUnlit", 0.4f);
+        return screen;
+    }
+
+    /// <summary>The high score screen's Back button.</summary>
+    static ScreenClassScript HighScore(GameObject holder, NavigationManagerScript nav)
+    {
+        HighScoreScreenScript screen = Screen<HighScoreScreenScript>(holder, "HighScoreScreen", AnimateScreenSide.Right);
+        Build.Button(screen.myView.gameObject, "HighScoreBackButton", screen, "BackButtonPressed", 0f, -340f);
         return screen;
     }
 }

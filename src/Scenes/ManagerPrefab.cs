@@ -21,6 +21,7 @@ public static partial class ManagerPrefab
         Build.Set(nav, "settingScreen", Settings(holder, nav));
         Build.Set(nav, "controlsScreen", Controls(holder, nav));
         Build.Set(nav, "creditsScreen", Credits(holder, nav));
+        Build.Set(nav, "highScoreScreen", HighScore(holder, nav));
         Build.Set(nav, "pauseScreen", Pause(holder, nav));
         Build.Set(nav, "upgradeScreen", Upgrade(holder, nav));
         Build.Set(nav, "scoreScreen", Score(holder, nav));
