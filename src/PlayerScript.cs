@@ -414,13 +414,14 @@ public class PlayerScript : MonoBehaviour {
   void NextTaxInPosition() {
     // This stops after the leg that ends at the last point. With 3 points, the legs are 0->1 and
     // 1->2.
-    if(taxIndex + 1 >= (MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions : taxInPositionNight).Length-1) {
+    Vector3[] points = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions : taxInPositionNight;
+    if(taxIndex + 1 >= points.Length-1) {
       isTaxingIn = false;
       return;
     }
     taxIndex++;
-    taxStartPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex] : taxInPositionNight[taxIndex];
-    taxEndPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex + 1] : taxInPositionNight[taxIndex + 1];
+    taxStartPosition = points[taxIndex];
+    taxEndPosition = points[taxIndex + 1];
     taxinPartTime = taxInTimes[taxIndex + 1];
     taxinPassedTime = 0f;
     taxLerpValue = 0f;
