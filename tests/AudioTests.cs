@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -10,15 +9,11 @@ public class AudioTests
     {
         MultiLingualPhrase phrase = Build.Set(new MultiLingualPhrase(), "translations",
             new[] { new MultiLingualString { language = Language.English, text = "START" } });
-        List<string> log = new List<string>();
-        Action<string> output = Debug.Output;
-        Debug.Output = log.Add;
-        try
+        List<string> log = Game.Log(() =>
         {
             Assert.Equal("START", phrase.GetPhrase(Language.English));
             Assert.Equal("", phrase.GetPhrase(Language.French));
-        }
-        finally { Debug.Output = output; }
+        });
         Assert.Equal(new[] { "Error: You have not implemented the text for French" }, log);
     }
 }

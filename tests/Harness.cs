@@ -34,6 +34,17 @@ public static class Game
         Wait(0.8f);
     }
 
+    /// <summary>The Debug lines that run prints.</summary>
+    public static List<string> Log(System.Action run)
+    {
+        List<string> log = new List<string>();
+        System.Action<string> output = Debug.Output;
+        Debug.Output = log.Add;
+        try { run(); }
+        finally { Debug.Output = output; }
+        return log;
+    }
+
     public static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
     public static void Wait(float seconds) { Host.Wait(seconds); }
     public static void Press(string key) { Host.Execute("press " + key); }

@@ -14,11 +14,7 @@ public class StartTests
     [Fact]
     public void IntroShowsLogosThenTextsAndEscapeSkipsToTheMainMenuWithItsMusic()
     {
-        List<string> log = new List<string>();
-        System.Action<string> output = Debug.Output;
-        Debug.Output = log.Add;
-        try { Game.Start(); Game.Wait(1f); }
-        finally { Debug.Output = output; }
+        List<string> log = Game.Log(() => { Game.Start(); Game.Wait(1f); });
         // No listener of the volume events is there yet when the audio manager starts.
         Assert.DoesNotContain(log, l => l.StartsWith("Error"));
         Assert.True(Game.Shows("sprite PrinoRenLogo"));
