@@ -55,11 +55,9 @@ public class AnimateResultViewScript : MonoBehaviour
     {
         while (passedTimeAnimatingScore < timeToAnimateScore)
         {
-            float tmpF = passedTimeAnimatingScore / timeToAnimateScore;
+            float fraction = passedTimeAnimatingScore / timeToAnimateScore;
             // Counts up from 0 toward Currency. For example, 500 at the halfway point shows 250.
-            float tmpScore = endScoreAnimation * tmpF;
-            int tmpScoreInt = Mathf.RoundToInt (tmpScore);
-            resultScoreLabel.text = tmpScoreInt.ToString();
+            resultScoreLabel.text = Mathf.RoundToInt (endScoreAnimation * fraction).ToString();
             // A wait spans at least 0.02 s, often more than one frame, so its whole length counts.
             float waitStart = Time.time;
             yield return new WaitForSeconds (0.02f);

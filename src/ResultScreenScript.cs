@@ -80,11 +80,9 @@ public class ResultScreenScript : ScreenClassScript
         while (passedTimeAnimatingScore < timeToAnimateScore)
         {
             // Fraction of the count-up done. With Currency 500 at 0.4 s, the label shows 200.
-            float i = passedTimeAnimatingScore / timeToAnimateScore;
-            float valueFloat = endScoreAnimation * i;
-            int valueInt = Mathf.RoundToInt(valueFloat);
+            float fraction = passedTimeAnimatingScore / timeToAnimateScore;
 
-            resultScoreLabel.text = valueInt.ToString();
+            resultScoreLabel.text = Mathf.RoundToInt(endScoreAnimation * fraction).ToString();
             // A wait spans at least 0.02 s, often more than one frame, so its whole length counts.
             float waitStart = Time.time;
             yield return new WaitForSeconds(0.02f);
