@@ -106,21 +106,21 @@ public class UpgradeScreenScript : ScreenClassScript
 	
     private void SetupEconomics ()
     {
-		int tCurrentLevel = MainManagerScript.Instance.CurrentLevel -1;
-		string tempString = LocalizationManager.Instance.upgrades.levelCompleted.GetPhrase();
+		int completedLevel = MainManagerScript.Instance.CurrentLevel -1;
+		string headerText = LocalizationManager.Instance.upgrades.levelCompleted.GetPhrase();
 		// Only the first '%' in the localized phrase is replaced, and a phrase without '%' is
 		// shown unchanged. The number shown is CurrentLevel - 1, so with CurrentLevel 5 the header
 		// reads 4.
-		for (int i = 0; i < tempString.Length; i++) 
+		for (int i = 0; i < headerText.Length; i++) 
 		{
-			if (tempString[i] == '%')
+			if (headerText[i] == '%')
 			{
-				tempString = tempString.Remove(i, 1);
-				tempString = tempString.Insert(i, tCurrentLevel.ToString());
+				headerText = headerText.Remove(i, 1);
+				headerText = headerText.Insert(i, completedLevel.ToString());
 				break;
 			}
 		}
-        levelCompletedHeaderLabel.text = tempString;
+        levelCompletedHeaderLabel.text = headerText;
 
         // set the cost of upgrade - primary weapon
         costOfUpgradePrimary = LevelManagerScript.Instance.upgradeCostPrimary[Mathf.CeilToInt(LevelManagerScript.Instance.playerMachinegunLevel - 1)];
@@ -145,20 +145,20 @@ public class UpgradeScreenScript : ScreenClassScript
 		scoreFromGameLabel.text = "$ " + scoreFromGame;
 
         // calculate the completion bonus
-		float tDifference = 0f;
+		float killRatio = 0f;
 		// With no kills the ratio stays 0 and nothing is divided by enemiesSpawned. Example: 45
 		// killed of 50 gives 0.9.
 		if (ScoreManagerScript.Instance.currentenemiesKilled != 0)
 		{
-			tDifference = ((float)ScoreManagerScript.Instance.currentenemiesKilled / (float)ScoreManagerScript.Instance.enemiesSpawned);
+			killRatio = ((float)ScoreManagerScript.Instance.currentenemiesKilled / ScoreManagerScript.Instance.enemiesSpawned);
 		}
 		else 
 		{
-			tDifference = 0;
+			killRatio = 0;
 		}
 
         // Lerp clamps to 0..1, so more kills than spawns still counts as 1.
-        float completionPercentage = Mathf.Lerp (0f, 1f, tDifference);
+        float completionPercentage = Mathf.Lerp (0f, 1f, killRatio);
 
 		// check if player cleared a level with 100%
 		if (completionPercentage > 0.99f)
@@ -399,9 +399,9 @@ public class UpgradeScreenScript : ScreenClassScript
 		{
 			for (int i = 0; i < myButtons.Length; i++) 
 			{
-				UIButton check = myButtons[i];
+				UIButton button = myButtons[i];
 	            // watch for the joystick position and let us know where we are
-				if (check.state == UIButtonColor.State.Hover)
+				if (button.state == UIButtonColor.State.Hover)
 				{
 					activeButton = myButtons[i];
 					indexCounter = (i);
@@ -427,19 +427,19 @@ public class UpgradeScreenScript : ScreenClassScript
 		{
 			for (int i = 0; i < 2; i++) 
 			{
-				UIButton check;
+				UIButton button;
 				if (i == 0)
 				{
-					check = popupNOButton;
+					button = popupNOButton;
 				}
 				else 
 				{
-					check = popupYESButton;
+					button = popupYESButton;
 				}
 			
-				if (check.state == UIButtonColor.State.Hover)
+				if (button.state == UIButtonColor.State.Hover)
 				{
-					activeButton = check;
+					activeButton = button;
 					indexCounter = (i + 4);
 				}
 				
