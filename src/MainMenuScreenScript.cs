@@ -138,9 +138,9 @@ public class MainMenuScreenScript : ScreenClassScript
 
         for (int i = 0; i < myButtons.Length; i++)
         {
-            UIButton but = myButtons[i];
+            UIButton button = myButtons[i];
 
-            if (but.state == UIButtonColor.State.Hover)
+            if (button.state == UIButtonColor.State.Hover)
             {
                 activeButton = myButtons[i];
                 indexCounter = i;

@@ -60,9 +60,9 @@ public class PauseScreenScript : ScreenClassScript
 
         for (int i = 0; i < myButtons.Length; i++)
         {
-            UIButton but = myButtons[i];
+            UIButton button = myButtons[i];
 
-            if (but.state == UIButtonColor.State.Hover)
+            if (button.state == UIButtonColor.State.Hover)
             {
                 indexCounter = i;
                 activeButton = myButtons[i];
