@@ -20,8 +20,7 @@ public class StartScreenScript : MonoBehaviour
         // The manager prefab is created only when no DontDestroyOnLoadScript object exists yet, so
         // returning to this scene does not duplicate the managers. Doing this in Awake makes them
         // available before Start.
-        DontDestroyOnLoadScript tDontDestroy = FindObjectOfType<DontDestroyOnLoadScript>() as DontDestroyOnLoadScript;
-        if(tDontDestroy == null)
+        if(FindObjectOfType<DontDestroyOnLoadScript>() == null)
         {
             Instantiate(managerPrefab, Vector3.zero, Quaternion.identity);
         }
