@@ -146,8 +146,7 @@ public class GameScript : MonoBehaviour
         {
             // lutCounter cycles through the three day LUTs. For example, a counter of 4 gives 4 %
             // 3 = 1, which selects day2LUT. The night scene keeps whatever LUT is assigned.
-            int tCount = MainManagerScript.Instance.lutCounter % 3;
-            switch (tCount)
+            switch (MainManagerScript.Instance.lutCounter % 3)
             {
                 case 0:
                     this.amplifyColorScript.LutTexture = this.day1LUT;
@@ -351,10 +350,10 @@ public class GameScript : MonoBehaviour
     {
         float healthAmount = MainManagerScript.Instance.PlayerHealth / 100f;
 
-        float health = Mathf.Lerp(1f, 0f, healthAmount);
-        healthFill.fillAmount = health;
+        float healthLost = Mathf.Lerp(1f, 0f, healthAmount);
+        healthFill.fillAmount = healthLost;
 
-        float angle = Mathf.Lerp(startAngle, endAngle, health);
+        float angle = Mathf.Lerp(startAngle, endAngle, healthLost);
 
         fillPointer.rotation = Quaternion.Euler(0f, 0f, angle);
     }
@@ -372,9 +371,9 @@ public class GameScript : MonoBehaviour
         ShowBonusGameHUD();
     }
 
-    public void ShowBonusRoundScore(int i)
+    public void ShowBonusRoundScore(int score)
     {
-        bonusScoreLabel.text = "$ . " + i;
+        bonusScoreLabel.text = "$ . " + score;
     }
 
     void Update()
