@@ -74,16 +74,15 @@ public class Slutspelsscript : MonoBehaviour
         if(spawnedBuoys < numbersOfBuoysToSpawn)
         {
             // Spawned far from view; EnterSlutSpel then gives it its path.
-            GameObject temp = Instantiate(buoy, Vector3.one * 5000, Quaternion.identity) as GameObject;
-            BojScript bojScript = temp.GetComponent<BojScript>();
-            temp.transform.parent = transform;
-            temp.transform.localScale = Vector3.one * 1.2f;
+            GameObject buoyObject = Instantiate(buoy, Vector3.one * 5000, Quaternion.identity) as GameObject;
+            BojScript bojScript = buoyObject.GetComponent<BojScript>();
+            buoyObject.transform.parent = transform;
+            buoyObject.transform.localScale = Vector3.one * 1.2f;
             bojScript.slutspelsScript = this;
             // Speed is start × (1 + (level − 1) × factor), so level 1 uses the plain start speed.
             bojScript.moveSpeed = MainManagerScript.Instance.buoyStartSpeed + MainManagerScript.Instance.buoyStartSpeed * (MainManagerScript.Instance.CurrentLevel - 1) * MainManagerScript.Instance.buoySpeedRampUpFactor;
-            Quaternion rot = Quaternion.Euler (new Vector3(0f, 0f, Random.Range(0f, 359f)));
             // The spinner is placed randomly before startPos and endPos are read for this buoy.
-            rotationSpinner.rotation = rot;
+            rotationSpinner.rotation = Quaternion.Euler (new Vector3(0f, 0f, Random.Range(0f, 359f)));
             rotationSpinner.localPosition = new Vector3(Random.Range(-400f, 400f), Random.Range(-400f, 400f), 0);
             bojScript.EnterSlutSpel(startPos.position, endPos.position);
             spawnedBuoys++;
