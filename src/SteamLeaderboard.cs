@@ -172,9 +172,7 @@ public class SteamLeaderboard : MonoBehaviour
         // other stored number leaves activeLeaderboard at its serialized value.
         if (PlayerPrefs.HasKey("activeLeaderboard"))
         {
-            int x = PlayerPrefs.GetInt("activeLeaderboard");
-
-            switch (x)
+            switch (PlayerPrefs.GetInt("activeLeaderboard"))
             {
                 case 0:
                     activeLeaderboard = showLeaderboard.Local;
