@@ -93,9 +93,9 @@ public class EnemyBallProjectile : MonoBehaviour
 			this.transform.Translate(0f, 0f, speed);
 			this.currentPos = this.transform.position;
 			
-			float num = Vector3.Distance(startPos, currentPos);
+			float distance = Vector3.Distance(startPos, currentPos);
 			// The shell despawns after 4 units of travel or once it drops below y 8.8.
-			if(num > 4f || num < -4f || transform.position.y < 8.8f)
+			if(distance > 4f || distance < -4f || transform.position.y < 8.8f)
 			{
 				inGame = false;
 				DespawnMe();

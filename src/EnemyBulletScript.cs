@@ -77,10 +77,10 @@ public class EnemyBulletScript : MonoBehaviour
 			this.transform.Translate(0, speed * Time.deltaTime, 0);
 			this.currentPos = this.transform.position;
 			
-			float num = Vector3.Distance(startPos, currentPos);
+			float distance = Vector3.Distance(startPos, currentPos);
 			
 			// The bullet despawns after 3 units from launch or once below y 8.8.
-			if(num > 3 || num < -3 || transform.position.y < 8.8f)
+			if(distance > 3 || distance < -3 || transform.position.y < 8.8f)
 			{
 				inGame = false;
 				DespawnMe();

@@ -133,10 +133,10 @@ public class EnemyMineScript : MonoBehaviour
 			this.transform.Translate(0f, speed, 0f);
 			this.currentPos = this.transform.position;
 			
-			float num = Vector3.Distance(startPos, currentPos);
+			float distance = Vector3.Distance(startPos, currentPos);
 			
 			// The mine despawns after 3 units from its drop point or once below y 8.8.
-			if(num > 3 || num < -3 || transform.position.y < 8.8f)
+			if(distance > 3 || distance < -3 || transform.position.y < 8.8f)
 			{
 				inGame = false;
 				DespawnMe();
