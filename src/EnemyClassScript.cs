@@ -130,9 +130,9 @@ public class EnemyClassScript : MonoBehaviour {
     /// <summary>
     /// Pausing only mutes the engine. Unpausing does not restore the volume here.
     /// </summary>
-    public virtual void ChangePauseState(bool boolIN){
-        isPaused = boolIN;
-        if(boolIN){ //paused
+    public virtual void ChangePauseState(bool paused){
+        isPaused = paused;
+        if(paused){ //paused
             if(!isFormationParent){ //just so that every enemy doesn't call this
                 enemyEngine.volume = 0;
             }

@@ -37,8 +37,8 @@ public class EnemyFighterScript : MonoBehaviour {
       MainManagerScript.ChangePauseState -= ChangePauseState;
     }
     
-    private void ChangePauseState(bool boolIN){
-        isPaused = boolIN;
+    private void ChangePauseState(bool paused){
+        isPaused = paused;
     }
     
     /// <summary>

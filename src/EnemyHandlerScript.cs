@@ -68,8 +68,8 @@ public class EnemyHandlerScript : MonoBehaviour {
         StopSpawningEnemies();
     }
 
-    void ChangePauseState(bool boolIN){
-        isPaused = boolIN;
+    void ChangePauseState(bool paused){
+        isPaused = paused;
     }
 	
 	public void GetLevelData(){
