@@ -204,8 +204,8 @@ public class Type2EnemyScript : EnemyClassScript {
 			{
 				passedLitTime += Time.deltaTime;
 				float lerpValue = passedLitTime / litTime;
-				Color temp = Color.Lerp(firePrimaryStartColor, firePrimaryEndColor, lerpValue);
-				fireRenderer.material.SetColor("_FlareColor", temp);
+				Color newColor = Color.Lerp(firePrimaryStartColor, firePrimaryEndColor, lerpValue);
+				fireRenderer.material.SetColor("_FlareColor", newColor);
 				flare.alpha = lerpValue;
 				if (passedLitTime >= litTime)
 				{
@@ -220,8 +220,8 @@ public class Type2EnemyScript : EnemyClassScript {
 			{
 				passedLitTime += Time.deltaTime;
 				float lerpValue = passedLitTime / litTime;
-				Color temp = Color.Lerp(firePrimaryEndColor, firePrimaryStartColor, lerpValue);
-				fireRenderer.material.SetColor("_FlareColor", temp);
+				Color newColor = Color.Lerp(firePrimaryEndColor, firePrimaryStartColor, lerpValue);
+				fireRenderer.material.SetColor("_FlareColor", newColor);
 				flare.alpha = 1f - lerpValue;
 				if (passedLitTime >= litTime)
 				{
@@ -284,9 +284,9 @@ public class Type2EnemyScript : EnemyClassScript {
 				} else if(bigPause) {
 					bigPausePassedTime += Time.deltaTime;
 					if(bigPausePassedTime < bigPauseTime) {
-						float shoot = bigPausePassedTime / bigPauseTime;
+						float climbProgress = bigPausePassedTime / bigPauseTime;
 						// After firing, climb 100 units over bigPauseTime (2 s) before diving.
-						transform.localPosition = new Vector3(startPos.x, Mathf.Lerp(startPos.y, startPos.y + 100, shoot), 0);
+						transform.localPosition = new Vector3(startPos.x, Mathf.Lerp(startPos.y, startPos.y + 100, climbProgress), 0);
 						return;
 					} else if(bigPausePassedTime >= bigPauseTime) {
 						// Carry on from where the climb ended so the dive starts without a jump.

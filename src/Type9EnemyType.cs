@@ -193,9 +193,9 @@ public class Type9EnemyType : EnemyClassScript{
 		if(isLit){
 			if(lightIn){
 				passedLitTime += Time.deltaTime;
-				Color testCol = Color.Lerp(firePrimaryStartColor, firePrimaryEndColor, passedLitTime/litTime);
-				fireRendererLeft.material.SetColor("_FlareColor", testCol);
-				fireRendererRight.material.SetColor("_FlareColor", testCol);
+				Color newColor = Color.Lerp(firePrimaryStartColor, firePrimaryEndColor, passedLitTime/litTime);
+				fireRendererLeft.material.SetColor("_FlareColor", newColor);
+				fireRendererRight.material.SetColor("_FlareColor", newColor);
 				flareLeft.alpha = passedLitTime/litTime;
 				flareRight.alpha = passedLitTime/litTime;
 				if(passedLitTime >= litTime){
@@ -206,9 +206,9 @@ public class Type9EnemyType : EnemyClassScript{
 			}
 			if(lightOut){
 				passedLitTime += Time.deltaTime;
-				Color testCol = Color.Lerp(firePrimaryEndColor, firePrimaryStartColor, passedLitTime/litTime);
-				fireRendererLeft.material.SetColor("_FlareColor", testCol);
-				fireRendererRight.material.SetColor("_FlareColor", testCol);
+				Color newColor = Color.Lerp(firePrimaryEndColor, firePrimaryStartColor, passedLitTime/litTime);
+				fireRendererLeft.material.SetColor("_FlareColor", newColor);
+				fireRendererRight.material.SetColor("_FlareColor", newColor);
 				flareLeft.alpha = 1-(passedLitTime/litTime);
 				flareRight.alpha = 1-(passedLitTime/litTime);
 				if(passedLitTime >= litTime){
