@@ -78,9 +78,9 @@ public class BulletScript : MonoBehaviour
 		// Size scales with machine gun level over 0 to 10. At level 5, the sprite height is
 		// (int)Lerp(136, 400, 0.5) = 268, the collider centre y is 62.5, and the flare y scale is
 		// 134.5. Mathf.Lerp clamps, so levels above 10 use the maximums.
-		this.mySprite.height = (int)Mathf.Lerp(this.sizeMinimum, this.sizeMaximum, ((float)LevelManagerScript.Instance.playerMachinegunLevel / 10f));
-		this.myCollider.center = new Vector3(0f, Mathf.Lerp(this.colliderMinimum, this.colliderMaximum, ((float)LevelManagerScript.Instance.playerMachinegunLevel / 10f)),0f);
-		this.flare.localScale = new Vector3(this.flare.localScale.x, Mathf.Lerp(this.flareScaleMin, this.flareScaleMax, ((float)LevelManagerScript.Instance.playerMachinegunLevel / 10f)), this.flare.localScale.z);
+		this.mySprite.height = (int)Mathf.Lerp(this.sizeMinimum, this.sizeMaximum, (LevelManagerScript.Instance.playerMachinegunLevel / 10f));
+		this.myCollider.center = new Vector3(0f, Mathf.Lerp(this.colliderMinimum, this.colliderMaximum, (LevelManagerScript.Instance.playerMachinegunLevel / 10f)),0f);
+		this.flare.localScale = new Vector3(this.flare.localScale.x, Mathf.Lerp(this.flareScaleMin, this.flareScaleMax, (LevelManagerScript.Instance.playerMachinegunLevel / 10f)), this.flare.localScale.z);
 		
 		myRigidBody.isKinematic = false;
 		// z is flattened to 0 so that range is measured in the play plane only.

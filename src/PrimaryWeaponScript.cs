@@ -145,7 +145,7 @@ public class PrimaryWeaponScript : MonoBehaviour
 		this.missileCoolDown = this.missileCoolDownOriginal;
 		// At level 0 this gives 7, at level 5 it gives Lerp(7, 3, 0.5) = 5, and at level 10 or
 		// above it gives 3. CeilToInt rounds in-between levels up, so level 3 gives ceil(5.8) = 6.
-		int num2 = Mathf.CeilToInt(Mathf.Lerp(7f, 3f, (float)LevelManagerScript.Instance.playerMachinegunLevel / 10f));
+		int num2 = Mathf.CeilToInt(Mathf.Lerp(7f, 3f, LevelManagerScript.Instance.playerMachinegunLevel / 10f));
     this.traceCounterTarget = num2;
 	}
 
