@@ -137,16 +137,15 @@ public class PrimaryWeaponScript : MonoBehaviour
 	
 	public void SetUpMissleValues()
 	{
-		// Missile cooldown shrinks with machine gun level. At level 6, num is 0.5, so with the
+		// Missile cooldown shrinks with machine gun level. At level 6, t is 0.5, so with the
 		// default start value of 2.0 the cooldown is Lerp(2.0, 0.15, 0.5) = 1.075 s. Level 1 gives
 		// the start value, and level 11 or higher gives 0.15.
-		float num = (LevelManagerScript.Instance.playerMachinegunLevel - 1f) / 10f;
-		this.missileCoolDownOriginal = Mathf.Lerp(this.missileCoolDownOriginalStartValue, 0.15f, num);
+		float t = (LevelManagerScript.Instance.playerMachinegunLevel - 1f) / 10f;
+		this.missileCoolDownOriginal = Mathf.Lerp(this.missileCoolDownOriginalStartValue, 0.15f, t);
 		this.missileCoolDown = this.missileCoolDownOriginal;
 		// At level 0 this gives 7, at level 5 it gives Lerp(7, 3, 0.5) = 5, and at level 10 or
 		// above it gives 3. CeilToInt rounds in-between levels up, so level 3 gives ceil(5.8) = 6.
-		int num2 = Mathf.CeilToInt(Mathf.Lerp(7f, 3f, LevelManagerScript.Instance.playerMachinegunLevel / 10f));
-    this.traceCounterTarget = num2;
+		this.traceCounterTarget = Mathf.CeilToInt(Mathf.Lerp(this.traceCounterTargetOriginalStartValue, 3f, LevelManagerScript.Instance.playerMachinegunLevel / 10f));
 	}
 
 	/// <summary>
@@ -271,7 +270,7 @@ public class PrimaryWeaponScript : MonoBehaviour
 		{
 			
 			// Each cooldown fires one missile per holder, as long as more than two missiles remain
-			// in the pool. Even-indexed holders pass true for lookAtPlayer, and odd ones pass
+			// in the pool. Even-indexed holders pass true for isLeft, and odd ones pass
 			// false.
 			for(int i = 0; i < this.myMissleHolders.Length; ++i)
 			{
@@ -281,9 +280,9 @@ public class PrimaryWeaponScript : MonoBehaviour
 					AmmunitionManager.Instance.playerMisslesList.RemoveAt(0);
 					Vector3 rndPos = new Vector3(0f, Random.Range(-3f, 3f), 0f);
 					this.missleToBeFired.transform.position = this.myMissleHolders[i].transform.position;
-					bool lookAtPlayer = (i % 2 == 0);
+					bool isLeft = (i % 2 == 0);
 					
-					this.missleToBeFired.FireMissle(lookAtPlayer);
+					this.missleToBeFired.FireMissle(isLeft);
 
 				}
 				
