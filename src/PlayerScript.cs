@@ -155,13 +155,13 @@ public class PlayerScript : MonoBehaviour {
       playerEngine.Play();
     }
   }
-  private void SetMySprite(int s) {
+  private void SetMySprite(int spriteIndex) {
     // For an int, this range only matches 0. Indices outside -5..5 match no case and keep the
     // previous sprite.
-    if(s > -1 && s < 1) {
+    if(spriteIndex > -1 && spriteIndex < 1) {
       airplaneSprite.spriteName = "PlayerTexM";
     }
-    switch (s) {
+    switch (spriteIndex) {
       case -1:
       airplaneSprite.spriteName = "PlayerTexL1";
       break;
@@ -248,8 +248,7 @@ public class PlayerScript : MonoBehaviour {
     if(MainManagerScript.Instance.PlayerHealth < 16 && 
        !damagedParticleLeft.activeSelf && 
        !damagedParticleRight.activeSelf) {
-      int r = UnityEngine.Random.Range(0, 2);
-      if(r < 1) {
+      if(UnityEngine.Random.Range(0, 2) < 1) {
         damagedParticleLeft.SetActive(true);
       } else {
         damagedParticleRight.SetActive(true);
@@ -275,8 +274,7 @@ public class PlayerScript : MonoBehaviour {
     if(MainManagerScript.Instance.PlayerHealth < 16 && 
        !damagedParticleLeft.activeSelf && 
        !damagedParticleRight.activeSelf) {
-      int r = UnityEngine.Random.Range(0, 2);
-      if(r < 1) {
+      if(UnityEngine.Random.Range(0, 2) < 1) {
         damagedParticleLeft.SetActive(true);
       } else {
         damagedParticleRight.SetActive(true);
@@ -306,8 +304,7 @@ public class PlayerScript : MonoBehaviour {
     if(MainManagerScript.Instance.PlayerHealth < 16 && 
        !damagedParticleLeft.activeSelf && 
        !damagedParticleRight.activeSelf) {
-      int r = UnityEngine.Random.Range(0, 2);
-      if(r < 1) {
+      if(UnityEngine.Random.Range(0, 2) < 1) {
         damagedParticleLeft.SetActive(true);
       } else {
         damagedParticleRight.SetActive(true);
@@ -335,8 +332,7 @@ public class PlayerScript : MonoBehaviour {
     if(MainManagerScript.Instance.PlayerHealth < 16 && 
        !damagedParticleLeft.activeSelf && 
        !damagedParticleRight.activeSelf) {
-      int r = UnityEngine.Random.Range(0, 2);
-      if(r < 1) {
+      if(UnityEngine.Random.Range(0, 2) < 1) {
         damagedParticleLeft.SetActive(true);
       } else {
         damagedParticleRight.SetActive(true);
@@ -395,8 +391,8 @@ public class PlayerScript : MonoBehaviour {
     AudioManagerScript.Instance.PlayPlayerSound(PlayerSound.DeathRattle,true);
   }
   void SetupTaxIn() {
-    airplaneSprite.width = 240;
-    airplaneSprite.height = 240;
+    airplaneSprite.width = spriteSizeStart;
+    airplaneSprite.height = spriteSizeStart;
     taxIndex = 0;
     // Level1Dag takes the day points, and every other scene the night points, on every leg.
     taxStartPosition = MainManagerScript.Instance.CurrentScene == Scene.Level1Dag ? taxInPositions[taxIndex] : taxInPositionNight[taxIndex];
@@ -516,8 +512,8 @@ public class PlayerScript : MonoBehaviour {
             airplaneSprite.spriteName = "PlayerTexD1";
           }
           if(dropLerp > 0.4f && dropLerp < 1f) {
-            airplaneSprite.width = (int)Mathf.Lerp(240f, 145f, dropLerp);
-            airplaneSprite.height = (int)Mathf.Lerp(240f, 145f, dropLerp);
+            airplaneSprite.width = (int)Mathf.Lerp(spriteSizeStart, 145f, dropLerp);
+            airplaneSprite.height = (int)Mathf.Lerp(spriteSizeStart, 145f, dropLerp);
           }
           if(dropLerp >= 1.6f) {
             dropTime = 0.6f;
@@ -546,8 +542,8 @@ public class PlayerScript : MonoBehaviour {
         case 2:
           passedDropTime += Time.deltaTime;
           dropLerp = passedDropTime / dropTime;
-          airplaneSprite.width = (int)Mathf.Lerp(170f, 155, dropLerp);
-          airplaneSprite.height = (int)Mathf.Lerp(170f, 155, dropLerp);
+          airplaneSprite.width = (int)Mathf.Lerp(170f, spriteSizeEnd, dropLerp);
+          airplaneSprite.height = (int)Mathf.Lerp(170f, spriteSizeEnd, dropLerp);
           thruster.UpdateThruster(0.5f);
           if(dropLerp >= 1f) {
             // currentDropIndex is reset to 0 so the drop can run again. Steering and the HUD are
@@ -673,8 +669,8 @@ public class PlayerScript : MonoBehaviour {
       float killedRot = Mathf.Lerp(startFlyoutKilledRot, endFlyoutKilledRot, flyoutKilledLerp);
       transform.rotation = Quaternion.Euler(0f, 0f, killedRot);
       // Over the 3 s crash the sprite shrinks from 155 to 80 pixels.
-      airplaneSprite.width = (int)Mathf.Lerp(155f, 80f, flyoutKilledLerp);
-      airplaneSprite.height = (int)Mathf.Lerp(155f, 80f, flyoutKilledLerp);
+      airplaneSprite.width = (int)Mathf.Lerp(spriteSizeEnd, 80f, flyoutKilledLerp);
+      airplaneSprite.height = (int)Mathf.Lerp(spriteSizeEnd, 80f, flyoutKilledLerp);
       if(flyoutKilledLerp >= 1f) {
         flyoutKilledPassedTime = 0f;
         isFlyingOutKilled = false;
