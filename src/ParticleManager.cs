@@ -113,8 +113,7 @@ public class ParticleManager : MonoBehaviour
 								// The angle is rolled once here, so each pooled copy keeps one
 								// fixed tilt for every use. Copies added later by the grow methods
 								// keep the prefab's identity rotation.
-								Quaternion rot = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
-								part.transform.rotation = rot;
+								part.transform.rotation = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
 								tempParticle = part.GetComponent<ParticleScript>();
 								tempParticle.myParticleType = ParticleType.LargeExplosion;
 								largeExplosionParticlList.Add(part);
@@ -130,8 +129,7 @@ public class ParticleManager : MonoBehaviour
 								part.transform.parent = transform;
 								part.transform.localPosition = Vector3.zero;
 								part.transform.localScale = Vector3.one * 0.004f;
-								Quaternion rot = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
-								part.transform.rotation = rot;
+								part.transform.rotation = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
 								tempParticle = part.GetComponent<ParticleScript>();
 								tempParticle.myParticleType = ParticleType.Pow;
 								powExplosionParticleList.Add(part);
@@ -161,8 +159,7 @@ public class ParticleManager : MonoBehaviour
 								part.transform.parent = transform;
 								part.transform.localPosition = Vector3.zero;
 								part.transform.localScale = Vector3.one * 0.004f;
-								Quaternion rot = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
-								part.transform.rotation = rot;
+								part.transform.rotation = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
 								tempParticle = part.GetComponent<ParticleScript>();
 								tempParticle.myParticleType = ParticleType.Spark;
 								sparkParticleList.Add(part);
@@ -234,10 +231,10 @@ public class ParticleManager : MonoBehaviour
 				for( int i = 0; i < antal; i++ )
 				{
 						// Picks prefabs in turn. With 3 prefabs, i = 0,1,2,3 picks 0,1,2,0.
-						int rando = i % smallExplosionPrefabs.Length;
+						int prefabIndex = i % smallExplosionPrefabs.Length;
 						// New copies are created far out at (5000,5000,5000). They stay there
 						// until requested, because the grow methods never reset localPosition.
-						GameObject part = GameObject.Instantiate( smallExplosionPrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
+						GameObject part = GameObject.Instantiate( smallExplosionPrefabs[prefabIndex], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
 						tempParticle = part.GetComponent<ParticleScript>();
@@ -251,8 +248,8 @@ public class ParticleManager : MonoBehaviour
 				for( int i = 0; i < antal; i++ )
 				{
 
-						int rando = i % largeExplosionPrefabs.Length;
-						GameObject part = GameObject.Instantiate( largeExplosionPrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
+						int prefabIndex = i % largeExplosionPrefabs.Length;
+						GameObject part = GameObject.Instantiate( largeExplosionPrefabs[prefabIndex], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
 						tempParticle = part.GetComponent<ParticleScript>();
@@ -265,8 +262,8 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						int rando = i % powExplosionPrefabs.Length;
-						GameObject part = GameObject.Instantiate( powExplosionPrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
+						int prefabIndex = i % powExplosionPrefabs.Length;
+						GameObject part = GameObject.Instantiate( powExplosionPrefabs[prefabIndex], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
 						tempParticle = part.GetComponent<ParticleScript>();
@@ -279,8 +276,8 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						int rando = i % smokeParticlePrefabs.Length;
-						GameObject part = GameObject.Instantiate( smokeParticlePrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
+						int prefabIndex = i % smokeParticlePrefabs.Length;
+						GameObject part = GameObject.Instantiate( smokeParticlePrefabs[prefabIndex], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
 						tempParticle = part.GetComponent<ParticleScript>();
@@ -293,8 +290,8 @@ public class ParticleManager : MonoBehaviour
 		{
 				for( int i = 0; i < antal; i++ )
 				{
-						int rando = i % sparkParticlePrefabs.Length;
-						GameObject part = GameObject.Instantiate( sparkParticlePrefabs[rando], Vector3.one * 5000, Quaternion.identity ) as GameObject;
+						int prefabIndex = i % sparkParticlePrefabs.Length;
+						GameObject part = GameObject.Instantiate( sparkParticlePrefabs[prefabIndex], Vector3.one * 5000, Quaternion.identity ) as GameObject;
 						part.transform.parent = transform;
 						part.transform.localScale = Vector3.one * 0.004f;
 						tempParticle = part.GetComponent<ParticleScript>();

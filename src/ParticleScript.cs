@@ -20,16 +20,15 @@ public class ParticleScript : MonoBehaviour
     private float moveSpeed = 0.01f;
 
     /// <summary>
-    /// b makes the effect drift downward while it plays.
+    /// useSpeed makes the effect drift downward while it plays.
     /// </summary>
-    public void PlayAnimation(bool b)
+    public void PlayAnimation(bool useSpeed)
     {
-        moveDown = b;
+        moveDown = useSpeed;
 
         // A random rotation on the child only, so reused effects look different while the drift
         // still follows the parent.
-        Quaternion newRotation = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
-        myChild.rotation = newRotation;
+        myChild.rotation = Quaternion.Euler(0, 0, Random.Range(1f, 358f));
 
         // Reset first so a reused instance restarts from the first frame.
         myAnimation.ResetToBeginning();
