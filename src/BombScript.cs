@@ -51,9 +51,9 @@ public class BombScript : MonoBehaviour
 		if(this.isExploding)
 		{
 			this.elapsedTime += Time.deltaTime;
-			float y = this.elapsedTime / this.duration * this.explosionSpeed;
-			this.transform.localScale = new Vector3(Mathf.Lerp(this.startScale, this.endScale, y), Mathf.Lerp(this.startScale, this.endScale, y), Mathf.Lerp(this.startScale, this.endScale, y));
-			if(y >= 1f)
+			float scaleLerp = this.elapsedTime / this.duration * this.explosionSpeed;
+			this.transform.localScale = new Vector3(Mathf.Lerp(this.startScale, this.endScale, scaleLerp), Mathf.Lerp(this.startScale, this.endScale, scaleLerp), Mathf.Lerp(this.startScale, this.endScale, scaleLerp));
+			if(scaleLerp >= 1f)
 			{
 				this.isExploding = false;
 				DoneExploding();

@@ -167,11 +167,11 @@ public class BulletScript : MonoBehaviour
 			
 			this.currentPos = this.transform.position;
 			
-			float num = Vector3.Distance(startPos, currentPos);
+			float distance = Vector3.Distance(startPos, currentPos);
 			
 			// The bullet despawns once it is more than 3 units from its launch point or above y
 			// 11.
-			if(num > 3 || num < -3 || this.transform.position.y > 11f)
+			if(distance > 3 || distance < -3 || this.transform.position.y > 11f)
 			{
 				inGame = false;
 				DespawnMe();

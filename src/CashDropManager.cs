@@ -166,19 +166,19 @@ public class CashDropManager : MonoBehaviour
         yield return new WaitForSeconds(timeIN);       
 
         // Create a cashdrop 
-        GameObject G = Instantiate(CashDropPrefab, Vector3.one * 3000, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(CashDropPrefab, Vector3.one * 3000, Quaternion.identity) as GameObject;
 
         // Make it instance of this object
-        G.transform.parent = this.transform;
+        go.transform.parent = this.transform;
 
         // Scale it back down to 1,1,1
-        G.transform.localScale = Vector3.one;
+        go.transform.localScale = Vector3.one;
 
         // And place it far away in the stars
-        G.transform.localPosition = new Vector3(-2000, 3000, 0);
+        go.transform.localPosition = new Vector3(-2000, 3000, 0);
 
         // Get the cashdrop script
-        tempCashDrop = G.GetComponent<CashDrop>();
+        tempCashDrop = go.GetComponent<CashDrop>();
 
         // Add it to the stack of cash-drops
         cashDropList.Add(tempCashDrop);

@@ -68,9 +68,9 @@ public class LightManager : MonoBehaviour {
         for(int i =0; i < explosionsLights.Length; i++)
         {
             // Get to the class controlling this type of light from the array that holds the GameObjet Lights
-            LightController TMP_Controler = explosionsLights[i].GetComponent<LightController>();
+            LightController lightController = explosionsLights[i].GetComponent<LightController>();
             // Put one of the light handle script into the list to be retrieved upon next occasion
-            lightList.Add(TMP_Controler);
+            lightList.Add(lightController);
         }
     }
 

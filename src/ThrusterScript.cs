@@ -47,20 +47,20 @@ public class ThrusterScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// f is read as -1 to 1. Negative values pull thrusterLerp from 0.5 toward 0, and positive
-	/// values push it toward 1. For example, f = -0.5 gives 0.25 and f = 0.5 gives 0.75. An f of
-	/// exactly 0 keeps the previous value.
+	/// thrust is read as -1 to 1. Negative values pull thrusterLerp from 0.5 toward 0, and positive
+	/// values push it toward 1. For example, thrust = -0.5 gives 0.25 and thrust = 0.5 gives 0.75.
+	/// A thrust of exactly 0 keeps the previous value.
 	/// </summary>
-	public void UpdateThruster(float f)
+	public void UpdateThruster(float thrust)
 	{
 				
-		if(f < 0)
+		if(thrust < 0)
 		{
-			this.thrusterLerp = Mathf.Lerp(0.5f,0f,Mathf.Abs(f));
+			this.thrusterLerp = Mathf.Lerp(0.5f,0f,Mathf.Abs(thrust));
 		}
-		if(f > 0)
+		if(thrust > 0)
 		{
-			this.thrusterLerp = Mathf.Lerp(0.5f,1f,f);
+			this.thrusterLerp = Mathf.Lerp(0.5f,1f,thrust);
 		}
 		
 		// Only the in-game thruster is resized. The start thruster keeps the fixed pose set in
