@@ -66,9 +66,7 @@ public class MissileScript : MonoBehaviour
 		startPos = new Vector3(transform.position.x, transform.position.y, 0);	
 		startSpeed = speed;
 
-		Vector3 euler = new Vector3(0, 0, 0);
-		Quaternion rotation = Quaternion.Euler(euler);
-		mySprite.transform.localRotation = rotation;
+		mySprite.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
 
 		inGame = true;
 		isReleased = true;

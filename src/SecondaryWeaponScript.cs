@@ -118,8 +118,7 @@ public class SecondaryWeaponScript : MonoBehaviour
 				{
 					
 					this.bombTimePassed += Time.deltaTime;
-					float effectLerp = 1.0f;
-					ChangeBombShader(effectLerp);
+					ChangeBombShader(1.0f);
 				}
 				break;
 				
